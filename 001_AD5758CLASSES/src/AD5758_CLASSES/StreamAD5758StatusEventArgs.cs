@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Concurrent;
+
+namespace AD5758_CLASSES
+{
+    /// <summary>
+    /// Carries a reference to a channel status queue, not a copy, so handlers see items added after
+    /// the event is raised.
+    /// </summary>
+    public class StreamAD5758StatusEventArgs : EventArgs
+    {
+        private ConcurrentQueue<ad5858channel> _status;
+
+        public StreamAD5758StatusEventArgs(ConcurrentQueue<ad5858channel> status)
+        {
+            _status = status;
+        }
+
+        public ConcurrentQueue<ad5858channel> Response
+        {
+            get { return _status; }
+        }
+    }
+
+}
