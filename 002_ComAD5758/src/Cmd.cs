@@ -8,6 +8,15 @@ public class Cmd
 
 	public ushort ERROR_INVALID_RESP = 4;
 
+	/// <summary>
+	/// Response codes in byte 3 of a reply frame, as unpackFromRx returns them.
+	/// </summary>
+	public enum ReponseCmd
+	{
+		RSP_AD5758_STREAM = 0xFD,
+		RSP_ACK = 0xFF
+	};
+
 	static public int 		NumCmdMarkerBytes =10;
 	static public int 		NumCmdZeroBytes =4;
 	static public int 		NumCmdCmdCodeBytes =1;

@@ -1,4 +1,4 @@
-using SerialCom;
+using SerialComm;
 using System;
 using System.Collections.Generic;
 using System.Linq;
