@@ -287,9 +287,10 @@ namespace Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
                 {
                     // The clip stays until its PopClipping; the position it was set at does not.
                     Rect clip = clipping.Clip.Value;
-                    clip.Transform(m);
+                    XPoint from = new XMatrix(m.M11, m.M12, m.M21, m.M22, m.OffsetX, m.OffsetY).Transform(new XPoint(clip.Left, clip.Top));
+                    XPoint to = new XMatrix(m.M11, m.M12, m.M21, m.M22, m.OffsetX, m.OffsetY).Transform(new XPoint(clip.Right, clip.Bottom));
                     graphics.Save();
-                    graphics.IntersectClip(ToXRect(clip));
+                    graphics.IntersectClip(new XRect(from, to));
                     openClips++;
                     continue;
                 }

@@ -387,6 +387,19 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
             }
         }
 
+        /// <summary>Values go to the cells a merged range shows: its top-left cell, not the cells it covers.</summary>
+        private void SetValues(Action<CellData> write)
+        {
+            foreach (CellIndex index in this.Indexes)
+            {
+                CellRange merged = this.worksheet.GetMergedRange(index.RowIndex, index.ColumnIndex);
+                if (merged == null || merged.FromIndex.Equals(index))
+                {
+                    write(this.worksheet.GetCell(index, true));
+                }
+            }
+        }
+
         public void Merge()
         {
             this.worksheet.Merge(this.range);
@@ -400,14 +413,14 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
 
         public void SetValue(ICellValue value)
         {
-            this.Set(d => d.Value = value);
+            this.SetValues(d => d.Value = value);
         }
 
         /// <summary>Reads the text as a spreadsheet does: a number or TRUE/FALSE becomes that value,
         /// unless the cell has the text format "@"; anything else stays text.</summary>
         public void SetValue(string value)
         {
-            this.Set(d =>
+            this.SetValues(d =>
             {
                 double number;
                 bool boolean;
@@ -443,7 +456,7 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         /// <summary>A date is stored as its serial number; a cell still in the General format gets a date format.</summary>
         public void SetValue(DateTime value)
         {
-            this.Set(d =>
+            this.SetValues(d =>
             {
                 d.Value = new CellValue(CellValueType.Number, value.ToOADate());
                 if (d.Format.FormatString == "General")
