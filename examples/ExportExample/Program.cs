@@ -41,7 +41,7 @@ namespace ExportExample
             List<object[]> rows = new List<object[]>();
             for (int i = 0; i < 8; i++)
             {
-                rows.Add(new object[] { "CH" + i, i < 4 ? "Current 0..20 mA" : "Voltage -10..10 V", i < 4 ? 2.5 * i + 4 : 1.25 * i - 5, new DateTime(2026, 12, 14, 8, i, 0), i % 3 != 0 });
+                rows.Add(new object[] { "CH" + i, i < 4 ? "Current 0..20 mA" : "Voltage -10..10 V", i < 4 ? 2.5 * i + 4 : 2.5 * i - 12.5, new DateTime(2026, 12, 14, 8, i, 0), i % 3 != 0 });
             }
             return rows;
         }

@@ -560,8 +560,11 @@ namespace Telerik.Documents.SpreadsheetStreaming
             this.append = exportMode == SpreadExportMode.Append && stream.CanSeek && stream.Length > 0;
             if (this.append)
             {
+                MemoryStream existing = new MemoryStream();
                 stream.Position = 0;
-                this.workbook = new XLWorkbook(stream);
+                stream.CopyTo(existing);
+                existing.Position = 0;
+                this.workbook = new XLWorkbook(existing);
                 this.sheetNames.AddRange(this.workbook.Worksheets.Select(w => w.Name));
             }
             else
