@@ -221,7 +221,7 @@ namespace ExportExample
                             editor.SetFillColor(header ? HeaderBack : (gridRow % 2 == 0 ? Color.FromArgb(242, 242, 242) : Color.White));
                             editor.SetStrokeColor(Color.Gray);
                             editor.DrawRectangle(new PointF(x, y), new PointF(x + columnWidth, y + rowHeight));
-                            object[] row = data[gridRow % data.Count];
+                            object[] row = data[(gridRow + data.Count - 1) % data.Count];
                             string text = header ? (c < Headers.Length ? Headers[c] : "Column " + c)
                                 : c < Headers.Length ? Convert.ToString(row[c]) : "R" + gridRow + "C" + c;
                             DrawText(renderer, editor, x + 4, y + 4, text, header ? Color.White : Color.Black, header ? FontStyle.Bold : FontStyle.Regular);

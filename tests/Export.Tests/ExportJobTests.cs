@@ -111,7 +111,7 @@ namespace Export.Tests
                 {
                     Assert.StartsWith("Channel readings - page " + (i + 1), pages[i]);
                 }
-                Assert.Contains("Channel Mode Output CH1 Current 0..20 mA", pages[0]);
+                Assert.Contains("Channel Mode Output CH0 Current 0..20 mA 4", pages[0]);
                 Assert.Contains("Updated Enabled Column 5", pages[1]);
                 Assert.Contains("R40C5", pages[3]);
             }
