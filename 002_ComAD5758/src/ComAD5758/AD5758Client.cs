@@ -1228,10 +1228,9 @@ namespace ComAD5758
 
                 
 
-                // The index steps by one byte, so every line pairs byte i with byte i+1. For
-                // example, bytes 01 02 03 give the lines 258 and 515. An empty log writes no
-                // lines.
-                for (int i = 0; i < (bufOut.Length - 1); i++)
+                // Each line is one big-endian value from two bytes. For example, bytes 01 02 03 04
+                // give the lines 258 and 772. An empty log writes no lines.
+                for (int i = 0; i < (bufOut.Length - 1); i += 2)
                 {
        
                     value = (UInt16)((UInt16)bufOut[i] << 8 | bufOut[i + 1]);
@@ -1315,7 +1314,7 @@ namespace ComAD5758
                 UInt16 value;
                 string createText1 = null;
 
-                for (int i = 0; i < (bufOut.Length - 1); i++)
+                for (int i = 0; i < (bufOut.Length - 1); i += 2)
                 {
                     
                     value = (UInt16)((UInt16)bufOut[i] << 8 | bufOut[i + 1]);
