@@ -350,14 +350,14 @@ namespace SerialComm
                     break;
                 }
 
-                if (inQue > 0)
+                // A pass also runs on what is already buffered, so frames that arrived together
+                // are taken one per pass without waiting for more bytes.
+                if (inQue > 0 || cBuffer.Size >= 6)
                 {
                     byte[] cReceived = new byte[inQue];
                     int iReceived = 0;
                     bool dataHandled = false;
                     iReceived = Receive(cReceived, 0, inQue);
-                    // Only one frame is taken per pass, so the rest stays buffered until more
-                    // bytes arrive and the loop runs again.
                     for (int i = 0; i < iReceived; i++)
                     {
                         cBuffer.PushBack(cReceived[i]);
