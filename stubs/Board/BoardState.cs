@@ -28,7 +28,7 @@ namespace Board
 
         public readonly Dut[] Duts = new Dut[NumDuts];
         public ushort LoopPeriod = 100;
-        public byte AdcNode, LogTarget;
+        public byte LogTarget;
         readonly Dictionary<uint, byte[]> flashBlocks = new Dictionary<uint, byte[]>();
 
         public BoardState()
@@ -71,6 +71,7 @@ namespace Board
             }
         }
 
+        /// <summary>32-bit status: analog diagnostic word low, digital diagnostic word high.</summary>
         public uint Status(int dut)
         {
             return (uint)ReadReg(dut, ANALOG_DIAG_RESULTS) | (uint)ReadReg(dut, DIGITAL_DIAG_RESULTS) << 16;
