@@ -36,7 +36,7 @@ public class ClientTests
         try
         {
             byte[] frame;
-            while (frames.TryTake(out frame, 1000))
+            for (int n = 0; n < 30 && frames.TryTake(out frame, 1000); n++)
                 for (int k = 0; k < frame[8]; k++)
                     if (frame[9 + 11 * k] == channel)
                         return frame.Skip(9 + 11 * k).Take(11).ToArray();
@@ -61,6 +61,13 @@ public class ClientTests
     public void FirmwareInfoIsTheBoardsWords()
     {
         Assert.Equal(new ushort[] { 0x5758, 0xE803 }, client.GetFWVersion());
+    }
+
+    [Fact]
+    public void ReconnectKeepsTheLinkWorking()
+    {
+        client.Reconnect();
+        Assert.Equal(0x5758, client.GetFWVersion()[0]);
     }
 
     [Fact]

@@ -16,6 +16,7 @@ public class SerialCommTests : IDisposable
 
     public SerialCommTests()
     {
+        RemoveLinks();
         socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + Peer) { UseShellExecute = false });
         for (int i = 0; i < 100 && !(File.Exists(Port) && File.Exists(Peer)); i++)
             Thread.Sleep(50);
@@ -25,6 +26,14 @@ public class SerialCommTests : IDisposable
     {
         socat.Kill();
         socat.WaitForExit();
+        RemoveLinks();
+    }
+
+    /// <summary>A killed socat leaves its links, which may point at another program's pty.</summary>
+    static void RemoveLinks()
+    {
+        File.Delete(Port);
+        File.Delete(Peer);
     }
 
     [Fact]
