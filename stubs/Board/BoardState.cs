@@ -141,10 +141,11 @@ namespace Board
             return (ushort)Math.Round((307 - Duts[dut].Temperature) / 153.5 * 4096 / 2.5);
         }
 
-        /// <summary>Supply reading through a 1/15 divider on the 2.5 V, 12-bit ADC.</summary>
+        /// <summary>Supply reading through a 1/15 divider on the 2.5 V, 12-bit ADC, rounded up so
+        /// that the lowest supply (5.43 V) never reads below itself.</summary>
         public ushort SupplyRaw(int dut)
         {
-            return (ushort)Math.Round(Duts[dut].Supply / 15 / 2.5 * 4096);
+            return (ushort)Math.Ceiling(Duts[dut].Supply / 15 / 2.5 * 4096);
         }
 
         /// <summary>Payload of one status frame: 4-byte time (ms), 4-byte count, N, then 11 bytes per
