@@ -339,7 +339,7 @@ namespace ad5758_8ch
         }
 
         /// <summary>
-        /// Fills all eight drop-downs with the same setup names in Directory.GetFiles order.
+        /// Fills all eight drop-downs with the same setup names in file name order.
         /// enableChannel relies on that order to find the file for a selected index, and the index
         /// also becomes the channel mode. Directory.GetFiles throws if the folder is missing.
         /// </summary>
@@ -349,7 +349,7 @@ namespace ad5758_8ch
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @".\Resources\QuickSetup\");
 
 
-            var list = Directory.GetFiles(folder,"*.xml")
+            var list = Directory.GetFiles(folder,"*.xml").OrderBy(itemFile => itemFile, StringComparer.Ordinal)
                         .Select(itemFile => Path.GetFileNameWithoutExtension(itemFile)).Cast<string>().ToList();
             foreach (var item in list)
             {
@@ -649,7 +649,7 @@ namespace ad5758_8ch
                 // must be in the same order as when the drop-downs were filled. Adding or removing
                 // a file while running shifts the mapping. An index past the end throws
                 // ArgumentOutOfRangeException, which the SystemException catch shows as a message.
-                List<string> files = Directory.GetFiles(folder, "*.xml")
+                List<string> files = Directory.GetFiles(folder, "*.xml").OrderBy(itemFile => itemFile, StringComparer.Ordinal)
                             .Select(itemFile => Path.GetFileName(itemFile)).Cast<string>().ToList();
                 // folder ends in a backslash, so plain concatenation forms the file path.
                 ad5758.ApplyConfig(folder + files[channelIndex], getChannelDacValue(devAddr), devAddr);
@@ -2201,7 +2201,7 @@ namespace ad5758_8ch
         /// <summary>
         /// The selected index doubles as channel.Mode. Index 0 is current mode: 0..20 mA, zero code
         /// 0x0000, PPC allowed. Index 1 is voltage mode: −10..10 V, zero code 0x8000, PPC disabled.
-        /// The first two QuickSetup files, in Directory.GetFiles order, must therefore be the
+        /// The first two QuickSetup files, in file name order, must therefore be the
         /// current and voltage setups. An index of 2 or more sets neither limits nor hex value, and
         /// the label shows "V".
         /// </summary>

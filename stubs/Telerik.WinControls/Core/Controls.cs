@@ -42,6 +42,12 @@ namespace Telerik.WinControls.UI
 
     public partial class RadButton : Button, ISupportInitialize
     {
+        /// <summary>The text may use the whole face, as on a themed button: small buttons keep it visible.</summary>
+        public RadButton()
+        {
+            Padding = new Padding(-4);
+        }
+
         public virtual void BeginInit()
         {
         }

@@ -8,6 +8,7 @@ namespace Telerik.WinControls
 {
     public partial class RadElement
     {
+        public string Name { get; set; }
     }
 
     public partial class RadItem : RadElement
