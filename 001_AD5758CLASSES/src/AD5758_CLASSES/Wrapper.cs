@@ -34,6 +34,7 @@ namespace AD5758_CLASSES
         {
             statusDataQueue = new ConcurrentQueue<ad5858channel>();
             form = new RadFormPopup(statusDataQueue);
+            form.updateIndex((int)index);
             channel = new ad5858channel
             {
                 Number = (int)index,

@@ -271,11 +271,11 @@ namespace ad5758_8ch
         }
         /// <summary>
         /// Raised by the client when the port drops; tears down the GUI side the same way as the
-        /// menu command.
+        /// menu command, on the UI thread.
         /// </summary>
         private void Ad5758_OnAD5758Disconnected(string SerialPortName)
         {
-            Disconnect();
+            BeginInvoke(new Action(Disconnect));
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace ad5758_8ch
         /// </summary>
         private void Ad5758_OnAD5758Connected(string SerialPortName)
         {
-            Reconnect();
+            BeginInvoke(new Action(Reconnect));
         }
         /// <summary>
         /// Hooks each channel form's fault-clear request to ClearFaultRequest. Called from StartGUI
@@ -648,7 +648,8 @@ namespace ad5758_8ch
                 // The folder is listed again and indexed by drop-down position, so the listing
                 // must be in the same order as when the drop-downs were filled. Adding or removing
                 // a file while running shifts the mapping. An index past the end throws
-                // ArgumentOutOfRangeException, which the SystemException catch shows as a message.
+                // ArgumentOutOfRangeException, which the catch below shows as a message, as it does
+                // the client's refusals.
                 List<string> files = Directory.GetFiles(folder, "*.xml").OrderBy(itemFile => itemFile, StringComparer.Ordinal)
                             .Select(itemFile => Path.GetFileName(itemFile)).Cast<string>().ToList();
                 // folder ends in a backslash, so plain concatenation forms the file path.
@@ -665,7 +666,7 @@ namespace ad5758_8ch
 
                 ad5758.SetDacValue(devAddr, getChannelDacValue(devAddr)); //Test execution of FW command DAC_DATA
             }
-            catch (SystemException e)
+            catch (Exception e)
             {
                 MessageBox.Show("ApplyConfig " + e.Message);
             }
@@ -791,6 +792,8 @@ namespace ad5758_8ch
         /// </summary>
         void ad5758_OnAD5758StreamReceiving(object sender, AD5758Client.StreamAD5758DataEventArgs e)
         {
+            // Handled on the UI thread: the DoEvents calls below must not pump from the serial thread.
+            if (InvokeRequired) { BeginInvoke(new EventHandler<AD5758Client.StreamAD5758DataEventArgs>(ad5758_OnAD5758StreamReceiving), sender, e); return; }
             byte[] data = new byte[e.Response.Count];
             e.Response.TryDequeue(out data);
             int Index = 0;
@@ -2179,10 +2182,10 @@ namespace ad5758_8ch
                         SetOutput((CHANNEL_INDEX)channelIndex, 0);
                         OutControl((CHANNEL_INDEX)channelIndex, false);
                         DropDownControl((CHANNEL_INDEX)channelIndex, true);
-                        tempUpdate((CHANNEL_INDEX)channelIndex);
                         // Enabled is cleared before updateLedIndicators so the LED turns dark
                         // green, and before the queued StartLoop(false).
                         channelMap[(CHANNEL_INDEX)channelIndex].channel.Enabled = false;
+                        tempUpdate((CHANNEL_INDEX)channelIndex);
                         string label = channelMap[(CHANNEL_INDEX)channelIndex].channel.Mode == 0 ? "mA" : "V";
                         DisplayLabel((CHANNEL_INDEX)channelIndex, " - - " + label);
                         updateLedIndicators();

@@ -31,7 +31,8 @@ namespace Telerik.WinControls.UI
         }
     }
 
-    /// <summary>A drop-down list inside a menu; GotFocus and MouseLeave come from its box.</summary>
+    /// <summary>A drop-down list inside a menu; GotFocus and MouseLeave come from its box. Mono gives
+    /// a box inside a menu no focus, so opening its list counts as focusing it.</summary>
     public partial class RadMenuComboItem : RadItem
     {
         private RadDropDownListElement comboBoxElement;
@@ -64,6 +65,7 @@ namespace Telerik.WinControls.UI
         {
             ToolStripComboBox box = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             box.GotFocus += (s, e) => GotFocus?.Invoke(this, e);
+            box.DropDown += (s, e) => GotFocus?.Invoke(this, e);
             box.MouseLeave += (s, e) => MouseLeave?.Invoke(this, e);
             return box;
         }
