@@ -141,7 +141,8 @@ namespace SerialComm
             }
         }
         /// <summary>
-        /// Timer callback. It reports a disconnect once the port is closed, and reports a connect
+        /// Timer callback. It reports a disconnect once the port is closed or no longer listed (the
+        /// adapter was unplugged), and reports a connect
         /// when the port name is listed again while flagged as disconnected. The flag keeps each
         /// event from firing on every tick.
         /// </summary>
@@ -149,7 +150,7 @@ namespace SerialComm
         {
             try
             {
-                if (!_serialPort.IsOpen && !isPortDisconnected)
+                if ((!_serialPort.IsOpen || !SerialPort.GetPortNames().Contains(_serialPort.PortName)) && !isPortDisconnected)
                 {
                     isPortDisconnected = true;
                     if (OnDeviceDisconnected != null)
