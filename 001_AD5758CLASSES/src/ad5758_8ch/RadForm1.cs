@@ -271,11 +271,11 @@ namespace ad5758_8ch
         }
         /// <summary>
         /// Raised by the client when the port drops; tears down the GUI side the same way as the
-        /// menu command.
+        /// menu command, on the UI thread.
         /// </summary>
         private void Ad5758_OnAD5758Disconnected(string SerialPortName)
         {
-            Disconnect();
+            BeginInvoke(new Action(Disconnect));
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace ad5758_8ch
         /// </summary>
         private void Ad5758_OnAD5758Connected(string SerialPortName)
         {
-            Reconnect();
+            BeginInvoke(new Action(Reconnect));
         }
         /// <summary>
         /// Hooks each channel form's fault-clear request to ClearFaultRequest. Called from StartGUI
@@ -339,7 +339,7 @@ namespace ad5758_8ch
         }
 
         /// <summary>
-        /// Fills all eight drop-downs with the same setup names in Directory.GetFiles order.
+        /// Fills all eight drop-downs with the same setup names in file name order.
         /// enableChannel relies on that order to find the file for a selected index, and the index
         /// also becomes the channel mode. Directory.GetFiles throws if the folder is missing.
         /// </summary>
@@ -349,7 +349,7 @@ namespace ad5758_8ch
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @".\Resources\QuickSetup\");
 
 
-            var list = Directory.GetFiles(folder,"*.xml")
+            var list = Directory.GetFiles(folder,"*.xml").OrderBy(itemFile => itemFile, StringComparer.Ordinal)
                         .Select(itemFile => Path.GetFileNameWithoutExtension(itemFile)).Cast<string>().ToList();
             foreach (var item in list)
             {
@@ -648,8 +648,9 @@ namespace ad5758_8ch
                 // The folder is listed again and indexed by drop-down position, so the listing
                 // must be in the same order as when the drop-downs were filled. Adding or removing
                 // a file while running shifts the mapping. An index past the end throws
-                // ArgumentOutOfRangeException, which the SystemException catch shows as a message.
-                List<string> files = Directory.GetFiles(folder, "*.xml")
+                // ArgumentOutOfRangeException, which the catch below shows as a message, as it does
+                // the client's refusals.
+                List<string> files = Directory.GetFiles(folder, "*.xml").OrderBy(itemFile => itemFile, StringComparer.Ordinal)
                             .Select(itemFile => Path.GetFileName(itemFile)).Cast<string>().ToList();
                 // folder ends in a backslash, so plain concatenation forms the file path.
                 ad5758.ApplyConfig(folder + files[channelIndex], getChannelDacValue(devAddr), devAddr);
@@ -665,7 +666,7 @@ namespace ad5758_8ch
 
                 ad5758.SetDacValue(devAddr, getChannelDacValue(devAddr)); //Test execution of FW command DAC_DATA
             }
-            catch (SystemException e)
+            catch (Exception e)
             {
                 MessageBox.Show("ApplyConfig " + e.Message);
             }
@@ -791,6 +792,8 @@ namespace ad5758_8ch
         /// </summary>
         void ad5758_OnAD5758StreamReceiving(object sender, AD5758Client.StreamAD5758DataEventArgs e)
         {
+            // Handled on the UI thread: the DoEvents calls below must not pump from the serial thread.
+            if (InvokeRequired) { BeginInvoke(new EventHandler<AD5758Client.StreamAD5758DataEventArgs>(ad5758_OnAD5758StreamReceiving), sender, e); return; }
             byte[] data = new byte[e.Response.Count];
             e.Response.TryDequeue(out data);
             int Index = 0;
@@ -2179,10 +2182,10 @@ namespace ad5758_8ch
                         SetOutput((CHANNEL_INDEX)channelIndex, 0);
                         OutControl((CHANNEL_INDEX)channelIndex, false);
                         DropDownControl((CHANNEL_INDEX)channelIndex, true);
-                        tempUpdate((CHANNEL_INDEX)channelIndex);
                         // Enabled is cleared before updateLedIndicators so the LED turns dark
                         // green, and before the queued StartLoop(false).
                         channelMap[(CHANNEL_INDEX)channelIndex].channel.Enabled = false;
+                        tempUpdate((CHANNEL_INDEX)channelIndex);
                         string label = channelMap[(CHANNEL_INDEX)channelIndex].channel.Mode == 0 ? "mA" : "V";
                         DisplayLabel((CHANNEL_INDEX)channelIndex, " - - " + label);
                         updateLedIndicators();
@@ -2201,7 +2204,7 @@ namespace ad5758_8ch
         /// <summary>
         /// The selected index doubles as channel.Mode. Index 0 is current mode: 0..20 mA, zero code
         /// 0x0000, PPC allowed. Index 1 is voltage mode: −10..10 V, zero code 0x8000, PPC disabled.
-        /// The first two QuickSetup files, in Directory.GetFiles order, must therefore be the
+        /// The first two QuickSetup files, in file name order, must therefore be the
         /// current and voltage setups. An index of 2 or more sets neither limits nor hex value, and
         /// the label shows "V".
         /// </summary>
