@@ -207,6 +207,7 @@ public class ClientTests
     [Fact]
     public void ArgumentChecksRefuseBeforeSending()
     {
+        Thread.Sleep(300);
         int printed = board.LineCount;
         Assert.Throws<ApplicationException>(() => client.ReadRegister(9, 0));
         Assert.Throws<ApplicationException>(() => client.WriteRegister(0, 29, 0));
