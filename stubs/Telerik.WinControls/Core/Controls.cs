@@ -40,7 +40,7 @@ namespace Telerik.WinControls.UI
         }
     }
 
-    public partial class RadButton : Button, ISupportInitialize
+    public partial class RadButton : RadButtonBase, ISupportInitialize
     {
         /// <summary>The text may use the whole face, as on a themed button: small buttons keep it visible.</summary>
         public RadButton()

@@ -778,6 +778,7 @@ namespace Telerik.QuickStart.WinControls
             else
             {
                 this.HomeScreen.productImprovementPageLabel.Visible = true;
+                this.HomeScreen.productImprovementPageLabel.Click += this.buttonAnalytics_Click;
             }
 
             bool? EnableAnalytics = null;
