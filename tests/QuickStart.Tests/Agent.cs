@@ -88,6 +88,12 @@ public static class Agent
         }
     }
 
+    /// <summary>Pumps messages until the condition holds, for up to ten seconds.</summary>
+    public static void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 100 && !condition(); i++) Pump();
+    }
+
     public static T Field<T>(object owner, string name)
     {
         for (Type type = owner.GetType(); type != null; type = type.BaseType)

@@ -11,4 +11,7 @@ public class BrowserTests
     [Fact] public void CtrlHOpensTheSpyWhoseSelectorPicksAControl() { Agent.Run(nameof(CtrlHOpensTheSpyWhoseSelectorPicksAControl)); }
     [Fact] public void FirstStartAsksForAnalyticsAndTracksToTheStandIn() { Agent.Run(nameof(FirstStartAsksForAnalyticsAndTracksToTheStandIn)); }
     [Fact] public void BackHistoryKeepsOneExampleAndRootsResetIt() { Agent.Run(nameof(BackHistoryKeepsOneExampleAndRootsResetIt)); }
+    [Fact] public void ExampleScreenHostsTheGuiWithItsTools() { Agent.Run(nameof(ExampleScreenHostsTheGuiWithItsTools)); }
+    [Fact] public void ExampleBaseClassesStartTheGuiAsItsOwnProcess() { Agent.Run(nameof(ExampleBaseClassesStartTheGuiAsItsOwnProcess)); }
+    [Fact] public void ExampleInfoFindsFormTypesAndFiles() { Agent.Run(nameof(ExampleInfoFindsFormTypesAndFiles)); }
 }

@@ -68,4 +68,21 @@ public class LoaderTests
         Assert.Equal("Grid", grid.ExampleInfo.ExampleTypeName);
         Assert.Equal("Forms & Dialogs", list.Items.Single(i => i.Text == "Tool").Group.Text);
     }
+
+    private static string[] Neighbours(ExampleInfo info)
+    {
+        ExampleInfo previous, next;
+        ExamplesLoader.Instance.FindPreviousNextExampleInfo(info, out previous, out next);
+        return new[] { previous == null ? null : previous.ExampleTitle, next == null ? null : next.ExampleTitle };
+    }
+
+    [Fact]
+    public void PreviousAndNextRunColumnByColumnAcrossCategoriesAndSkipUnplacedTiles()
+    {
+        Load();
+        Assert.Equal(new[] { null, "A" }, Neighbours(new ExampleInfo { ExampleTypeName = "Grid/C" }));
+        Assert.Equal(new[] { "A", "D" }, Neighbours(new ExampleInfo { ExampleTypeName = "Grid/B" }));
+        Assert.Equal(new[] { "D", null }, Neighbours(new ExampleInfo { ExampleTypeName = "Grid/E" }));
+        Assert.Equal(new string[] { null, null }, Neighbours(new ExampleInfo { ExampleTypeName = "Grid/E", SkipControlScreen = true }));
+    }
 }

@@ -40,6 +40,11 @@ public static class Scenarios
         SelectedControlScreen screen = Assert.IsType<SelectedControlScreen>(Screen(form));
         Assert.Equal("AD5758 GUI", Field<RadLabel>(screen, "controlNameLabel").Text);
         Assert.Equal(new[] { "Embedded GUI", "Launch window", "Start process" }, TileTitles(screen.Panorama));
+
+        ClickListItem(Field<RadListView>(form, "highlighedControlsListView"), "Start process");
+        ExampleScreen example = Assert.IsType<ExampleScreen>(Screen(form));
+        Assert.Equal("Start process", Field<RadLabel>(example, "exampleNameLabel").Text);
+        Assert.IsType<Telerik.Examples.WinControls.AD5758.Process.Form1>(example.ExampleInstance);
     }
 
     public static void AllControlsShowsTilesThatScrollAndTheCategorisedList()
@@ -101,9 +106,15 @@ public static class Scenarios
         Assert.Equal(string.Empty, box.Text);
 
         box.Focus();
+        box.Text = "gui";
+        Call(box, "ProcessCmdKey", new Message(), Keys.Down);
+        Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+        Assert.Equal("Embedded GUI", Assert.IsType<ExampleScreen>(Screen(form)).ExampleInfo.ExampleTitle);
+
+        box.Focus();
         box.Text = "zzz";
         Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
-        Assert.Equal("No results found for \"zzz\"", Field<RadLabel>(screen, "searchTextLabel").Text);
+        Assert.Equal("No results found for \"zzz\"", Field<RadLabel>(form.SearchScreen, "searchTextLabel").Text);
     }
 
     public static void ThemeSwitchCollapseHomeButtonAndLogo()
@@ -202,5 +213,125 @@ public static class Scenarios
         states.ChangeApplicationState(ApplicationStatus.SelectedControl, new ExampleInfo { ExampleTypeName = "AD5758" });
         states.ChangeApplicationState(ApplicationStatus.Search, "gui");
         Assert.Equal(1, states.ApplicationStatesCount);
+    }
+
+    private static ExampleScreen OpenTile(MainForm form, string title)
+    {
+        ClickListItem(Field<RadListView>(form, "highlighedControlsListView"), "AD5758 GUI");
+        ClickElement(form.SelectedControlScreen.Panorama, e => e is ModernLiveTileElement && ((ModernLiveTileElement)e).ExampleTitle == title);
+        return Assert.IsType<ExampleScreen>(Screen(form));
+    }
+
+    public static void ExampleScreenHostsTheGuiWithItsTools()
+    {
+        MainForm form = StartBrowser();
+        ExampleScreen screen = OpenTile(form, "Embedded GUI");
+        var host = Assert.IsType<Telerik.Examples.WinControls.AD5758.Embedded.Form1>(screen.ExampleInstance);
+        WaitFor(() => host.ScrollableArea.PanelContainer.Controls.Count > 0);
+        Control gui = host.ScrollableArea.PanelContainer.Controls.Cast<Control>().Single();
+        Assert.Equal("ad5758_8ch.RadForm1", gui.GetType().FullName);
+        Assert.True(gui.Visible && gui.Enabled && form.Enabled);
+        Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is ShapedForm);
+        Assert.StartsWith("<html><p>The 8-channel AD5758 converter GUI, hosted", Field<RadLabel>(screen, "exampleDescriptionLabel").Text);
+        Assert.False(Field<RadButton>(screen, "previousExampleButton").Enabled);
+
+        RadListControl themes = Field<RadListControl>(screen, "themesListControl");
+        themes.SelectedItem = themes.Items.Single(i => i.Text == "FluentDark");
+        Assert.Equal("FluentDark", screen.CurrentThemeName);
+        Assert.Equal(Color.Black, Field<RadPanel>(screen, "examplePanel").BackColor);
+
+        Press(Field<RadToggleButton>(screen, "launchThemeViewerToggleButton"));
+        Form viewer = Application.OpenForms.Cast<Form>().Single(f => f is Telerik.Examples.WinControls.Tools.ThemeViewer.Form1);
+        Assert.True(viewer.Visible);
+        viewer.Close();
+
+        Press(Field<RadButton>(screen, "nextExampleButton"));
+        Assert.Equal("Launch window", screen.ExampleInfo.ExampleTitle);
+        Assert.IsType<Telerik.Examples.WinControls.AD5758.OwnWindow.LaunchForm>(screen.ExampleInstance);
+        Press(Field<RadToggleButton>(screen, "cSharpToggleButton"));
+        RadDropDownButton files = Field<RadDropDownButton>(screen, "sourceFilesDropDownButton");
+        Assert.Equal(new[] { "Form1.cs", "LaunchForm.cs" }, files.Items.Select(i => i.Text));
+        files.Items[1].PerformClick();
+        Assert.EndsWith("LaunchForm.cs . Click to select another file", files.Text);
+        Press(Field<RadButton>(screen, "copySourceButton"));
+        Assert.Contains("public class LaunchForm : ExamplesLauncherForm", Clipboard.GetText());
+        Press(Field<RadToggleButton>(screen, "vbToggleButton"));
+        Assert.Empty(files.Items);
+
+        Press(Field<RadButton>(screen, "previousExampleButton"));
+        Assert.Equal("Embedded GUI", screen.ExampleInfo.ExampleTitle);
+        Press(Field<RadButton>(screen, "backButton"));
+        Assert.IsType<SelectedControlScreen>(Screen(form));
+    }
+
+    /// <summary>The GUI processes this test process started (found by their command line).</summary>
+    private static int[] StartedGuis()
+    {
+        string me = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
+        return Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(d => d.All(char.IsDigit)).Where(pid =>
+        {
+            try
+            {
+                return File.ReadAllText("/proc/" + pid + "/cmdline").Contains("ad5758_8ch.exe")
+                    && File.ReadAllText("/proc/" + pid + "/stat").Split(')')[1].Trim().Split(' ')[1] == me;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+        }).Select(int.Parse).ToArray();
+    }
+
+    private static void StopGuis()
+    {
+        foreach (int pid in StartedGuis())
+        {
+            System.Diagnostics.Process.GetProcessById(pid).Kill();
+        }
+    }
+
+    public static void ExampleBaseClassesStartTheGuiAsItsOwnProcess()
+    {
+        MainForm form = StartBrowser();
+        ExampleScreen screen = OpenTile(form, "Start process");
+        var example = Assert.IsType<Telerik.Examples.WinControls.AD5758.Process.Form1>(screen.ExampleInstance);
+        Assert.Same(Field<RadPageViewPage>(screen, "settingsPageViewPage"), Field<RadPageView>(screen, "themesAndSettingsPageView").SelectedPage);
+        Press(Field<RadScrollablePanel>(example, "settingsPanel").PanelContainer.Controls.OfType<RadButton>().Single());
+        WaitFor(() => StartedGuis().Length == 1);
+        Assert.Single(StartedGuis());
+        StopGuis();
+
+        Press(Field<RadButton>(screen, "previousExampleButton"));
+        var launcher = Assert.IsType<Telerik.Examples.WinControls.AD5758.OwnWindow.LaunchForm>(screen.ExampleInstance);
+        Call(Field<Control>(launcher, "pictureBoxLaunchExample"), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+        WaitFor(() => StartedGuis().Length == 1);
+        Assert.Single(StartedGuis());
+        Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Telerik.Examples.WinControls.AD5758.OwnWindow.Form1 && f.Visible);
+        StopGuis();
+    }
+
+    public static void ExampleInfoFindsFormTypesAndFiles()
+    {
+        Utils.EntryAssembly = typeof(MainForm).Assembly;
+        ExampleInfo own = new ExampleInfo { ExampleTypeName = "AD5758/OwnWindow" };
+        Assert.Equal(typeof(Telerik.Examples.WinControls.AD5758.OwnWindow.LaunchForm), own.FormType);
+        Assert.Equal(typeof(Telerik.Examples.WinControls.AD5758.Embedded.Form1), new ExampleInfo { ExampleTypeName = "Other/Embedded", ControlName = "AD5758" }.FormType);
+        Assert.Null(new ExampleInfo { ExampleTypeName = "AD5758/None", ControlName = "AD5758" }.FormType);
+
+        Assert.Equal(new[] { "Form1.cs", "LaunchForm.cs" }, own.ExampleFiles.Select(Path.GetFileName));
+        Assert.Empty(own.ExampleFilesVB);
+        Assert.Contains("own window", own.Description);
+        Assert.NotNull(own.GetSourceFilePath("Form1.cs"));
+        Assert.Null(own.GetSourceFilePath("Missing.cs"));
+        Assert.EndsWith("Embedded/Description.html", new ExampleInfo { ExampleTypeName = "Other/Embedded", ControlName = "AD5758" }.GetFilePath("Description.html").Replace('\\', '/'));
+
+        string folder = Path.Combine(Utils.WorkingPath, "Scratch/Sorted");
+        Directory.CreateDirectory(folder);
+        foreach (string name in new[] { "Zeta.cs", "Program.cs", "Alpha.Designer.cs", "Resources.Designer.cs", "Alpha.cs" })
+        {
+            File.WriteAllText(Path.Combine(folder, name), string.Empty);
+        }
+        Assert.Equal(new[] { "Alpha.cs", "Alpha.Designer.cs", "Zeta.cs" }, new ExampleInfo { ExampleTypeName = "Scratch/Sorted" }.ExampleFiles.Select(Path.GetFileName));
+        Directory.Delete(Path.Combine(Utils.WorkingPath, "Scratch"), true);
     }
 }

@@ -172,6 +172,50 @@ namespace Telerik.WinControls.UI
 
         public ScrollablePanelContainer PanelContainer { get; private set; }
         public RadVScrollBar VerticalScrollbar { get; private set; }
+
+        protected override ControlCollection CreateControlsInstance()
+        {
+            return new ContentCollection(this);
+        }
+
+        /// <summary>Controls added to the panel go into its scrolling container.</summary>
+        private class ContentCollection : ControlCollection
+        {
+            private readonly RadScrollablePanel owner;
+
+            public ContentCollection(RadScrollablePanel owner) : base(owner)
+            {
+                this.owner = owner;
+            }
+
+            private bool IsContent(Control value)
+            {
+                return this.owner.PanelContainer != null && value != this.owner.PanelContainer && !(value is ScrollBar);
+            }
+
+            public override void Add(Control value)
+            {
+                if (this.IsContent(value)) this.owner.PanelContainer.Controls.Add(value);
+                else base.Add(value);
+            }
+
+            public override void Remove(Control value)
+            {
+                if (this.IsContent(value)) this.owner.PanelContainer.Controls.Remove(value);
+                else base.Remove(value);
+            }
+
+            public override void SetChildIndex(Control child, int newIndex)
+            {
+                if (this.IsContent(child)) this.owner.PanelContainer.Controls.SetChildIndex(child, newIndex);
+                else base.SetChildIndex(child, newIndex);
+            }
+
+            public override int GetChildIndex(Control child, bool throwException)
+            {
+                return this.IsContent(child) ? this.owner.PanelContainer.Controls.GetChildIndex(child, throwException) : base.GetChildIndex(child, throwException);
+            }
+        }
         public RadHScrollBar HorizontalScrollbar { get; private set; }
 
         public RadScrollablePanelElement PanelElement
@@ -508,12 +552,28 @@ namespace Telerik.WinControls.UI
         public RadRibbonBar RibbonBar { get; private set; }
     }
 
-    /// <summary>A borderless form.</summary>
+    /// <summary>
+    /// A borderless form. Shown modally, it blocks only the forms of its own thread, as modal
+    /// forms do on Windows: the forms of other threads that Mono's ShowDialog disables get enabled again.
+    /// </summary>
     public partial class ShapedForm : Form
     {
+        private readonly List<Form> enabledBefore;
+
         public ShapedForm()
         {
             this.FormBorderStyle = FormBorderStyle.None;
+            this.enabledBefore = Application.OpenForms.Cast<Form>().Where(f => f.Enabled).ToList();
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            foreach (Form form in this.enabledBefore.Where(f => f.IsHandleCreated && f.InvokeRequired && !f.IsDisposed))
+            {
+                Form other = form;
+                other.BeginInvoke(new MethodInvoker(() => other.Enabled = true));
+            }
         }
     }
 

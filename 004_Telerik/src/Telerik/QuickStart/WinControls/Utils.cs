@@ -118,8 +118,8 @@ namespace Telerik.QuickStart.WinControls
 			get
 			{
 				// Points to the parent of the executable's folder. The ".." is left unresolved and
-				// the trailing backslash stays.
-				return Path.GetDirectoryName(Application.ExecutablePath) + "\\..\\";
+				// the trailing separator stays.
+				return Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "..") + Path.DirectorySeparatorChar;
 			}
 		}
 
