@@ -555,17 +555,28 @@ namespace Telerik.WinControls.UI
             get { return true; }
         }
 
+        private int topIndex;
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             Theme theme = ThemeResolutionService.GetTheme(this.ThemeName);
-            this.listElement.PaintItems(e.Graphics, this.ClientRectangle, this.Font, this.ForeColor, theme != null ? theme.AccentColor : Color.FromArgb(0, 153, 188), 0);
+            this.listElement.PaintItems(e.Graphics, this.ClientRectangle, this.Font, this.ForeColor, theme != null ? theme.AccentColor : Color.FromArgb(0, 153, 188), this.topIndex);
+        }
+
+        /// <summary>The wheel scrolls the items that do not fit.</summary>
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            int hidden = Math.Max(0, this.Items.Count - this.ClientSize.Height / this.listElement.ItemHeight);
+            this.topIndex = Math.Max(0, Math.Min(hidden, this.topIndex - Math.Sign(e.Delta) * 3));
+            this.Invalidate();
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
-            int index = e.Y / this.listElement.ItemHeight;
+            int index = this.topIndex + e.Y / this.listElement.ItemHeight;
             if (index < this.Items.Count && this.Items[index].Enabled) this.SelectedIndex = index;
         }
     }
