@@ -444,7 +444,7 @@ namespace Telerik.WinControls.UI.SpellChecking.Commands { internal static class 
 
 namespace Telerik.WinControls
 {
-    /// <summary>The library's own images; the logo is drawn here as its name in the accent colour.</summary>
+    /// <summary>The library's own images; the logo is a blank placeholder of the logo's size.</summary>
     public static partial class ResFinder
     {
         private static Image winFormsLogoWithText;
@@ -455,14 +455,7 @@ namespace Telerik.WinControls
             {
                 if (winFormsLogoWithText == null)
                 {
-                    Bitmap logo = new Bitmap(220, 40);
-                    using (Graphics g = Graphics.FromImage(logo))
-                    using (Font font = new Font(FontFamily.GenericSansSerif, 15f, FontStyle.Bold))
-                    {
-                        g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(0, 153, 188))) g.DrawString("UI for WinForms", font, brush, 0, 8);
-                    }
-                    winFormsLogoWithText = logo;
+                    winFormsLogoWithText = new Bitmap(220, 40);
                 }
                 return winFormsLogoWithText;
             }
