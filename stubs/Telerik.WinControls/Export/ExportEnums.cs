@@ -1,4 +1,4 @@
-// Stand-in for the export enums of the Telerik UI control library (not served by any registry):
+// Stand-in for the export enums of the UI control library under the Telerik.WinControls namespaces (not served by any registry):
 // the values the export renderers of 006 read.
 namespace Telerik.WinControls.Export
 {

@@ -1,4 +1,4 @@
-// Stand-in for the export interfaces of the Telerik UI control library (not served by any
+// Stand-in for the export interfaces of the UI control library under the Telerik.WinControls namespaces (not served by any
 // registry): the members the export renderers of 006 implement, as a grid exporter calls them.
 using System.Collections.Generic;
 using System.Drawing;

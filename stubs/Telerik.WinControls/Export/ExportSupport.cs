@@ -1,4 +1,4 @@
-// Stand-in for the Telerik UI control library (not served by any registry): the enums, the
+// Stand-in for the UI control library under the Telerik.WinControls namespaces (not served by any registry): the enums, the
 // element property look-up and the image helper that the export renderers of 006 use.
 using System;
 using System.Collections.Generic;
