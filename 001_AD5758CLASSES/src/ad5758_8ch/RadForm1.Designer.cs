@@ -16,7 +16,6 @@ namespace ad5758_8ch
             this.radMenuItem1 = new Telerik.WinControls.UI.RadMenuItem();
             this.radMenuItem2 = new Telerik.WinControls.UI.RadMenuItem();
             this.radMenuItem6 = new Telerik.WinControls.UI.RadMenuItem();
-            this.radMenuItem5 = new Telerik.WinControls.UI.RadMenuItem();
             this.radMenuItem8 = new Telerik.WinControls.UI.RadMenuItem();
             this.radContextMenu1 = new Telerik.WinControls.UI.RadContextMenu(this.components);
             this.radStatusStrip1 = new Telerik.WinControls.UI.RadStatusStrip();
@@ -211,8 +210,7 @@ namespace ad5758_8ch
             this.radMenuComboItem1,
             this.radMenuItem1,
             this.radMenuItem2,
-            this.radMenuItem6,
-            this.radMenuItem5});
+            this.radMenuItem6});
             this.radApplicationMenu1.Location = new System.Drawing.Point(0, 0);
             this.radApplicationMenu1.Name = "radApplicationMenu1";
             this.radApplicationMenu1.Size = new System.Drawing.Size(1256, 24);
@@ -237,11 +235,6 @@ namespace ad5758_8ch
             // 
             this.radMenuItem6.Text = "About";
             this.radMenuItem6.Click += new System.EventHandler(this.radMenuItem6_Click);
-            // 
-            // radMenuItem5
-            // 
-            this.radMenuItem5.Text = "Exit";
-            this.radMenuItem5.Click += new System.EventHandler(this.Form1_FormClosed);
             // 
             // radContextMenu1
             // 
@@ -1702,6 +1695,7 @@ namespace ad5758_8ch
             this.Name = "RadForm1";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "AD5758 8 Channel";
+            this.Closed += new System.EventHandler(this.Form1_FormClosed);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.ch0_output)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ch1_output)).EndInit();
