@@ -1,37 +1,38 @@
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using ad5758_8ch;
 using Telerik.WinControls.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+[Collection("gui")]
 public class StartTests
 {
-    static T Get<T>(object form, string name)
+    readonly Gui gui;
+
+    public StartTests(Session session)
     {
-        return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        gui = session.Gui;
+        if (gui.Text("radLabelElement1") == "Connected")
+            gui.Do(() => gui.Get<RadMenuItem>("radMenuItem2").ToolStripItem.PerformClick());
     }
 
     [Fact]
     public void MainWindowOpensDisconnectedWithEightDisabledChannelsAndTheSetupLists()
     {
-        using (var form = new RadForm1())
         {
             string[] groups = { "radGroupBox9", "radGroupBox2", "radGroupBox3", "radGroupBox4", "radGroupBox5", "radGroupBox6", "radGroupBox7", "radGroupBox8" };
-            Assert.All(groups, g => Assert.False(Get<RadGroupBox>(form, g).Enabled));
+            Assert.All(groups, g => Assert.False(gui.Do(() => gui.Get<RadGroupBox>(g).Enabled)));
 
             foreach (string name in new[] { "radDropDownList9", "radDropDownList1", "radDropDownList2", "radDropDownList3", "radDropDownList5", "radDropDownList6", "radDropDownList7", "radDropDownList8" })
             {
-                RadDropDownList list = Get<RadDropDownList>(form, name);
-                Assert.Equal(new object[] { "Current 0 to 20 mA", "Voltage -10 to 10 V" }, list.Items.Cast<object>().ToArray());
-                Assert.Equal(0, list.SelectedIndex);
+                RadDropDownList list = gui.Get<RadDropDownList>(name);
+                Assert.Equal(new object[] { "Current 0 to 20 mA", "Voltage -10 to 10 V" }, gui.Do(() => list.Items.Cast<object>().ToArray()));
+                Assert.Equal(0, gui.Do(() => list.SelectedIndex));
             }
 
-            Assert.Equal("Disconnected", Get<RadLabelElement>(form, "radLabelElement1").Text);
-            Assert.Equal("GUI version " + typeof(RadForm1).Assembly.GetName().Version, Get<RadLabelElement>(form, "radLabelElement2").Text);
-            Assert.Equal("--.-- °C", Get<RadLabel>(form, "radLabel27").Text);
+            Assert.Equal("Disconnected", gui.Text("radLabelElement1"));
+            Assert.Equal("GUI version " + typeof(ad5758_8ch.RadForm1).Assembly.GetName().Version, gui.Text("radLabelElement2"));
+            Assert.Equal("--.-- °C", gui.Text("radLabel27"));
         }
     }
 }

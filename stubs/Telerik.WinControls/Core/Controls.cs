@@ -12,7 +12,7 @@ namespace Telerik.WinControls.UI
 
         public RootRadElement RootElement
         {
-            get { return rootElement ?? (rootElement = new RootRadElement(this)); }
+            get { return rootElement ?? (rootElement = new RootRadElement()); }
         }
 
         public virtual void BeginInit()

@@ -102,22 +102,9 @@ namespace Telerik.WinControls
         }
     }
 
-    /// <summary>The root element of a form: its shape flag and its largest size.</summary>
+    /// <summary>The root element of a form: its shape flag.</summary>
     public partial class RootRadElement : RadElement
     {
-        private readonly Form owner;
-
-        public RootRadElement(Form owner)
-        {
-            this.owner = owner;
-        }
-
         public bool ApplyShapeToControl { get; set; }
-
-        public System.Drawing.Size MaxSize
-        {
-            get { return owner.MaximumSize; }
-            set { owner.MaximumSize = value; }
-        }
     }
 }

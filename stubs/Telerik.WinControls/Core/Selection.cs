@@ -55,10 +55,16 @@ namespace Telerik.WinControls.UI
             set { comboBox.SelectedIndex = value < comboBox.Items.Count ? value : -1; }
         }
 
-        public string Text
+        public override string Text
         {
-            get { return comboBox.Text; }
-            set { comboBox.Text = value; }
+            get { return comboBox != null ? comboBox.Text : base.Text; }
+            set
+            {
+                if (comboBox != null)
+                    comboBox.Text = value;
+                else
+                    base.Text = value;
+            }
         }
     }
 
