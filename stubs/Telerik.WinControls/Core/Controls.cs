@@ -1,4 +1,4 @@
-// Stand-in for the Telerik UI library's basic controls: each is the plain Windows Forms control it
+// Stand-in for the UI control library's (Telerik.WinControls namespaces) basic controls: each is the plain Windows Forms control it
 // resembles (RadForm a Form, RadLabel a Label, RadButton a Button, RadPanel a Panel, RadGroupBox a
 // GroupBox, RadSpinEditor a NumericUpDown), with only the members the project calls.
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-// Stand-in for the Telerik UI library's menus and status strip: RadApplicationMenu is a MenuStrip
+// Stand-in for the UI control library's (Telerik.WinControls namespaces) menus and status strip: RadApplicationMenu is a MenuStrip
 // with one drop-down, RadContextMenu a ContextMenuStrip, RadStatusStrip a StatusStrip; their items
 // (menu, combo, label, button, separator) are shown through plain ToolStripItems.
 using System;

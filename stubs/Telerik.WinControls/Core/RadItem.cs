@@ -1,4 +1,4 @@
-// Stand-in for the Telerik UI library's element classes (RadElement, RadItem, RadItemCollection):
+// Stand-in for the UI control library's (Telerik.WinControls namespaces) element classes (RadElement, RadItem, RadItemCollection):
 // an item is shown by its host strip or menu through a plain Windows Forms ToolStripItem.
 using System;
 using System.Collections.ObjectModel;

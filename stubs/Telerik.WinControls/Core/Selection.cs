@@ -1,4 +1,4 @@
-// Stand-in for the Telerik UI library's selection controls: RadDropDownList is a drop-down-only
+// Stand-in for the UI control library's (Telerik.WinControls namespaces) selection controls: RadDropDownList is a drop-down-only
 // ComboBox raising a position-changed SelectedIndexChanged, RadRadioButton a RadioButton (checking
 // one unchecks its siblings) raising CheckStateChanged.
 using System;
