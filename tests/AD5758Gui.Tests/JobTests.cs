@@ -256,4 +256,22 @@ public class JobTests
         }
     }
 
+    [Fact]
+    public void AboutOpensAndRightClickOnThePanelShowsTheContextMenu()
+    {
+        Form1Click("radMenuItem6");
+        Gui.WaitUntil(() => gui.Do(() => Application.OpenForms.OfType<AboutForm>().Any()));
+        gui.Do(() => Application.OpenForms.OfType<AboutForm>().First().Close());
+
+        var panel = C<RadPanel>("radPanel3");
+        gui.Call("radPanel1MainForm_MouseClick", panel, new MouseEventArgs(MouseButtons.Right, 1, 20, 20, 0));
+        Gui.WaitUntil(() => gui.Do(() => C<RadContextMenu>("radContextMenu1").Visible));
+        gui.Do(() => C<RadContextMenu>("radContextMenu1").Close());
+    }
+
+    /// <summary>Clicks a menu item without waiting, for one that opens a modal window.</summary>
+    void Form1Click(string item)
+    {
+        gui.Form.BeginInvoke(new Action(() => C<RadMenuItem>(item).ToolStripItem.PerformClick()));
+    }
 }
