@@ -150,7 +150,7 @@ namespace SerialComm
         {
             try
             {
-                if ((!_serialPort.IsOpen || !SerialPort.GetPortNames().Contains(_serialPort.PortName)) && !isPortDisconnected)
+                if (!isPortDisconnected && (!_serialPort.IsOpen || !SerialPort.GetPortNames().Contains(_serialPort.PortName)))
                 {
                     isPortDisconnected = true;
                     if (OnDeviceDisconnected != null)
