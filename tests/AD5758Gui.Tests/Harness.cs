@@ -18,10 +18,10 @@ public sealed class BoardProcess : IDisposable
 
     public BoardProcess() : this("/dev/ttyUSB33") { }
 
-    internal BoardProcess(string port)
+    internal BoardProcess(string port, string options = "")
     {
         Port = port;
-        board = new Process { StartInfo = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Board.exe") + "\" --port " + port)
+        board = new Process { StartInfo = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Board.exe") + "\" --port " + port + " " + options)
             { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true } };
         board.OutputDataReceived += (s, e) => { lock (lines) lines.Add(e.Data ?? ""); };
         board.Start();
@@ -120,7 +120,12 @@ public sealed class Gui : IDisposable
 
     public T Get<T>(string field)
     {
-        return (T)typeof(RadForm1).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+        return Get<T>(Form, field);
+    }
+
+    public static T Get<T>(RadForm1 form, string field)
+    {
+        return (T)typeof(RadForm1).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
     }
 
     public void Do(Action action)
@@ -144,14 +149,17 @@ public sealed class Gui : IDisposable
     /// <summary>Picks the board's port in the menu's port box and clicks Connect (not waiting for it).</summary>
     public void Connect(string port)
     {
-        Form.BeginInvoke(new Action(() =>
-        {
-            var box = Get<Telerik.WinControls.UI.RadMenuComboItem>("radMenuComboItem1");
-            box.Items.Clear();
-            box.Items.Add(port);
-            box.ComboBoxElement.SelectedIndex = 0;
-            Get<Telerik.WinControls.UI.RadMenuItem>("radMenuItem1").ToolStripItem.PerformClick();
-        }));
+        Form.BeginInvoke(new Action(() => Connect(Form, port)));
+    }
+
+    /// <summary>The same on the form's own thread; returns when StartGUI has ended.</summary>
+    public static void Connect(RadForm1 form, string port)
+    {
+        var box = Get<Telerik.WinControls.UI.RadMenuComboItem>(form, "radMenuComboItem1");
+        box.Items.Clear();
+        box.Items.Add(port);
+        box.ComboBoxElement.SelectedIndex = 0;
+        Get<Telerik.WinControls.UI.RadMenuItem>(form, "radMenuItem1").ToolStripItem.PerformClick();
     }
 
     /// <summary>Waits for the end of StartGUI: the form then handles the status stream.</summary>

@@ -108,6 +108,43 @@ public class JobTests
     }
 
     [Fact]
+    public void AnotherFirmwareGivesTheMismatchMessageAndFreesThePort()
+    {
+        using (var other = new BoardProcess("/dev/ttyUSB35", "--firmware 5758.E802"))
+        {
+            gui.Connect(other.Port);
+            Assert.Equal("Target has incorrect firmware version Ver: 5758, Rev: E802", Shown());
+            Assert.Equal("Disconnected", gui.Text("radLabelElement1"));
+            Assert.False(gui.Do(() => C<RadGroupBox>("radGroupBox9").Enabled));
+        }
+        Connect();
+        Assert.Equal("Connected", gui.Text("radLabelElement1"));
+    }
+
+    /// <summary>Waits for the one message box the window shows and returns its text.</summary>
+    string Shown()
+    {
+        Gui.WaitUntil(() => { lock (gui.Messages) return gui.Messages.Count > 0; });
+        lock (gui.Messages) return Assert.Single(gui.Messages);
+    }
+
+    [Fact]
+    public void PortLossSwitchesEveryChannelOff()
+    {
+        using (var other = new BoardProcess("/dev/ttyUSB35"))
+        {
+            gui.Connect(other.Port);
+            gui.WaitConnected();
+            int mark = other.Mark;
+            Click("ch0_PPC");
+            Gui.WaitUntil(() => other.Commands(mark).Any(c => c.StartsWith("CMD_5758_REG_WRITE 01 00 0C")));
+        }
+        Gui.WaitUntil(() => gui.Text("radLabelElement1") == "Disconnected", 30000);
+        Assert.True(gui.Do(() => C<RadRadioButton>("ch0_off").IsChecked));
+        Assert.False(gui.Do(() => C<RadGroupBox>("radGroupBox9").Enabled));
+    }
+
+    [Fact]
     public void DisconnectFromTheMenuSwitchesEveryChannelOff()
     {
         Connect();
@@ -170,6 +207,24 @@ public class JobTests
         Assert.Equal(new[] { "CMD_5758_SET_OUTPUT", "CMD_RUN_5758_LOOP 01" }, log);
         Assert.Equal(new object[] { "--.-- °C", " - - mA", false, true, Color.DarkGreen }, gui.Do(() => new object[]
             { ((RadLabel)X("radLabel27")).Text, ((RadLabel)X("radLabel26")).Text, ((HexNumericUpdown)X("hexNumericUpdown1")).Enabled, ((RadDropDownList)X("radDropDownList9")).Enabled, ((Bulb.LedBulb)X("ledBCh0")).Color }));
+    }
+
+    [Fact]
+    public void ASetupTheBoardRefusesShowsTheApplyConfigMessage()
+    {
+        Connect();
+        string setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "QuickSetup", "Current 0 to 20 mA.xml");
+        string kept = File.ReadAllText(setup);
+        try
+        {
+            File.WriteAllText(setup, kept.Replace("<address>0x03</address>", "<address>0x7F</address>"));
+            Click("ch0_PPC");
+            Assert.StartsWith("ApplyConfig Command ApplyConfig", Shown());
+        }
+        finally
+        {
+            File.WriteAllText(setup, kept);
+        }
     }
 
     [Fact]
@@ -257,11 +312,18 @@ public class JobTests
     }
 
     [Fact]
-    public void AboutOpensAndRightClickOnThePanelShowsTheContextMenu()
+    public void AboutTooltipsOverChannelZeroAndTheRightClickMenuShow()
     {
         Form1Click("radMenuItem6");
         Gui.WaitUntil(() => gui.Do(() => Application.OpenForms.OfType<AboutForm>().Any()));
         gui.Do(() => Application.OpenForms.OfType<AboutForm>().First().Close());
+
+        var group = C<RadGroupBox>("radGroupBox9");
+        Point over = gui.Do(() => C<RadSpinEditor>("ch0_output").Location + new Size(2, 2));
+        gui.Do(() => typeof(Control).GetMethod("OnMouseMove", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(group, new object[] { new MouseEventArgs(MouseButtons.None, 0, over.X, over.Y, 0) }));
+        Control tip = gui.Do(() => (Control)typeof(ToolTip).GetField("tooltip_window", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(C<ToolTip>("toolTip2")));
+        Assert.Equal(new object[] { true, "Turn on channel to change output" }, gui.Do(() => new object[] { tip.Visible, tip.Text }));
 
         var panel = C<RadPanel>("radPanel3");
         gui.Call("radPanel1MainForm_MouseClick", panel, new MouseEventArgs(MouseButtons.Right, 1, 20, 20, 0));

@@ -247,6 +247,7 @@ public static class Scenarios
 
         Press(Field<RadButton>(screen, "nextExampleButton"));
         Assert.Equal("Launch window", screen.ExampleInfo.ExampleTitle);
+        Assert.Contains(form, Application.OpenForms.Cast<Form>());
         Assert.IsType<Telerik.Examples.WinControls.AD5758.OwnWindow.LaunchForm>(screen.ExampleInstance);
         Press(Field<RadToggleButton>(screen, "cSharpToggleButton"));
         RadDropDownButton files = Field<RadDropDownButton>(screen, "sourceFilesDropDownButton");

@@ -1695,7 +1695,6 @@ namespace ad5758_8ch
             this.Name = "RadForm1";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "AD5758 8 Channel";
-            this.Closed += new System.EventHandler(this.Form1_FormClosed);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.ch0_output)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ch1_output)).EndInit();

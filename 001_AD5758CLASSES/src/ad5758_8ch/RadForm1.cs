@@ -533,7 +533,7 @@ namespace ad5758_8ch
                     {
                         string msg = string.Format("Target has incorrect firmware version Ver: {0:X4}, Rev: {1:X4}",
                                                    FWVersions[0], FWVersions[1]);
-                        Disconnect();
+                        ad5758.Disconnect();
                         MessageBox.Show(msg);
                     }
                 }
@@ -621,6 +621,12 @@ namespace ad5758_8ch
                 catch (Exception)
                 {
                     MessageBox.Show("Failed to close selected port.");
+                }
+                if (!TopLevel)
+                {
+                    // Embedded as a page of another program: close its channel windows, not that program.
+                    foreach (Wrapper w in channelMap.Values) w.form.Dispose();
+                    return;
                 }
                 Application.ExitThread();
                 Application.Exit();
