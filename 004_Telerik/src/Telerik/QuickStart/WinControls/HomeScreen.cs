@@ -1,21 +1,19 @@
 namespace Telerik.QuickStart.WinControls
 {
-    using System;
     using System.Drawing;
-    using System.Linq;
     using System.Windows.Forms;
     using Telerik.WinControls;
     using Telerik.WinControls.UI;
 
     /// <summary>
-    /// The first screen: a welcome line, the featured examples from the catalog (a click opens the
-    /// example, or the control's page for a plain control name) and the product improvement link.
+    /// The first screen: a welcome line, the featured examples from the catalog and the product
+    /// improvement link. MainForm handles clicks on both, as it does on its highlighted list.
     /// </summary>
     public class HomeScreen : ScalableUserControl, IThemableUserControl
     {
         private RadLabel welcomeLabel;
         private RadLabel featuredLabel;
-        private RadListView featuredExamplesListView;
+        internal RadListView featuredExamplesListView;
         internal RadLabel productImprovementPageLabel;
 
         public HomeScreen()
@@ -37,24 +35,6 @@ namespace Telerik.QuickStart.WinControls
         public void ApplyTheme(string themeName)
         {
             ThemeResolutionService.ApplyThemeToControlTree(this, themeName);
-        }
-
-        private void FeaturedExamplesListView_SelectedItemChanging(object sender, ListViewItemCancelEventArgs e)
-        {
-            e.Cancel = true;
-        }
-
-        private void FeaturedExamplesListView_ItemMouseClick(object sender, ListViewItemEventArgs e)
-        {
-            ExamplesLoader.QuickStartListViewDataItem item = e.Item as ExamplesLoader.QuickStartListViewDataItem;
-            if (item == null)
-            {
-                return;
-            }
-
-            ApplicationStatus status = !string.IsNullOrEmpty(item.ExampleInfo.ExampleTypeName) && item.ExampleInfo.ExampleTypeName.Split('/').Count() > 1
-                ? ApplicationStatus.Example : ApplicationStatus.SelectedControl;
-            ApplicationStatesManager.Instance.ChangeApplicationState(status, item.ExampleInfo);
         }
 
         private void InitializeComponent()
@@ -90,8 +70,6 @@ namespace Telerik.QuickStart.WinControls
             this.featuredExamplesListView.ViewType = ListViewType.IconsView;
             this.featuredExamplesListView.Name = "featuredExamplesListView";
             this.featuredExamplesListView.Padding = new Padding(12, 0, 0, 0);
-            this.featuredExamplesListView.SelectedItemChanging += new ListViewItemCancelEventHandler(this.FeaturedExamplesListView_SelectedItemChanging);
-            this.featuredExamplesListView.ItemMouseClick += new ListViewItemEventHandler(this.FeaturedExamplesListView_ItemMouseClick);
             // 
             // productImprovementPageLabel
             // 

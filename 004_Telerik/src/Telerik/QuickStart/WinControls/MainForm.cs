@@ -259,6 +259,8 @@ namespace Telerik.QuickStart.WinControls
                 if (this.homeScreen == null)
                 {
                     this.homeScreen = new HomeScreen();
+                    this.homeScreen.featuredExamplesListView.SelectedItemChanging += this.HighlightedControlsListView_SelectedItemChanging;
+                    this.homeScreen.featuredExamplesListView.ItemMouseClick += this.HighlighedControlsListView_ItemMouseClick;
                 }
                 return this.homeScreen;
             }
