@@ -252,6 +252,7 @@ namespace SerialComm
                     serThread = new System.Threading.Thread(SerialReceiving);
                     serThread.Priority = System.Threading.ThreadPriority.Highest;
                     serThread.Name = "SerialHandle" + serThread.ManagedThreadId;
+                    serThread.IsBackground = true;
                     _serialPort.Open();
                     // The thread starts only after a successful open, because the loop exits at
                     // once on a closed port.

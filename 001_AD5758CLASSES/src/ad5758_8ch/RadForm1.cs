@@ -798,8 +798,8 @@ namespace ad5758_8ch
         /// </summary>
         void ad5758_OnAD5758StreamReceiving(object sender, AD5758Client.StreamAD5758DataEventArgs e)
         {
-            // Handled on the UI thread: the DoEvents calls below must not pump from the serial thread.
-            if (InvokeRequired) { BeginInvoke(new EventHandler<AD5758Client.StreamAD5758DataEventArgs>(ad5758_OnAD5758StreamReceiving), sender, e); return; }
+            // Runs on the serial thread; a frame that comes after the window is gone is dropped.
+            if (IsDisposed) return;
             byte[] data = new byte[e.Response.Count];
             e.Response.TryDequeue(out data);
             int Index = 0;
@@ -893,13 +893,14 @@ namespace ad5758_8ch
 
 
                 // Label updates are queued to the UI thread with BeginInvoke. dpcUpdate runs after
-                // tempUpdate because they are queued in that order.
+                // tempUpdate because they are queued in that order. DoEvents runs only on the UI
+                // thread: under Mono, DoEvents on the serial thread takes the window's events.
                 this.BeginInvoke(new EventHandler(delegate
                 {
                     tempUpdate();
 
                 }));
-                Application.DoEvents();
+                if (!InvokeRequired) Application.DoEvents();
 
 
                 this.BeginInvoke(new EventHandler(delegate
@@ -907,7 +908,7 @@ namespace ad5758_8ch
                     dpcUpdate();
 
                 }));
-                Application.DoEvents();
+                if (!InvokeRequired) Application.DoEvents();
 
                 updateLedIndicators();
             }
@@ -1027,7 +1028,7 @@ namespace ad5758_8ch
 
             }));
 
-            Application.DoEvents();
+            if (!InvokeRequired) Application.DoEvents();
         }
 
         /// <summary>
