@@ -54,21 +54,21 @@ namespace Telerik.WinControls.RadControlSpy
                   + (this.pickedElement != null ? "  >  " + this.pickedElement.GetType().Name : string.Empty);
         }
 
+        /// <summary>Shows what the last move found: under Mono the release's location is off.</summary>
         private void SelectorTool_MouseUp(object sender, MouseEventArgs e)
         {
-            this.FindAt(this.selectorTool.PointToScreen(e.Location));
             if (this.pickedControl != null)
             {
                 this.controlTreeView.ShowControl(this.pickedControl, this.pickedElement);
             }
         }
 
-        /// <summary>The deepest visible control of another open form under the screen point, and its element there.</summary>
+        /// <summary>The deepest visible control of another open top-level form under the screen point, and its element there.</summary>
         private void FindAt(Point screenPoint)
         {
             this.pickedControl = null;
             this.pickedElement = null;
-            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != this && f.Visible && f.Bounds.Contains(screenPoint));
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != this && f.TopLevel && f.Visible && f.Bounds.Contains(screenPoint));
             Control control = form;
             while (control != null)
             {

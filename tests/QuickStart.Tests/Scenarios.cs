@@ -148,13 +148,15 @@ public static class Scenarios
     public static void CtrlHOpensTheSpyWhoseSelectorPicksAControl()
     {
         MainForm form = StartBrowser();
+        // An embedded form is listed among the open forms too, with bounds relative to its host.
+        OpenTile(form, "Embedded GUI");
         Call(form, "ProcessCmdKey", new Message(), Keys.Control | Keys.H);
         Pump();
         RadControlSpyForm spy = Application.OpenForms.OfType<RadControlSpyForm>().Single();
         Assert.True(spy.Visible);
 
         Control tool = Field<Control>(spy, "selectorTool");
-        Control target = Field<RadToggleButton>(form, "exploreControlsToggleButton");
+        Control target = Field<RadListView>(form, "highlighedControlsListView");
         Point over = tool.PointToClient(target.PointToScreen(new Point(10, 10)));
         Call(tool, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
         Call(tool, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, over.X, over.Y, 0));
