@@ -263,8 +263,16 @@ public static class Scenarios
 
         Press(Field<RadButton>(screen, "previousExampleButton"));
         Assert.Equal("Embedded GUI", screen.ExampleInfo.ExampleTitle);
+        // Back to the example from the control page, then leaving it, disposes the GUI it shows.
+        ClickListItem(Field<RadListView>(form, "highlighedControlsListView"), "AD5758 GUI");
+        Press(Field<RadButton>(form.SelectedControlScreen, "backButton"));
+        Assert.Same(screen, Screen(form));
+        host = Assert.IsType<Telerik.Examples.WinControls.AD5758.Embedded.Form1>(screen.ExampleInstance);
+        WaitFor(() => host.ScrollableArea.PanelContainer.Controls.Count > 0);
+        gui = host.ScrollableArea.PanelContainer.Controls.Cast<Control>().Single();
         Press(Field<RadButton>(screen, "backButton"));
         Assert.IsType<SelectedControlScreen>(Screen(form));
+        Assert.True(gui.IsDisposed);
     }
 
     /// <summary>The GUI processes this test process started (found by their command line).</summary>

@@ -190,8 +190,6 @@ namespace Telerik.QuickStart.WinControls
         /// </summary>
         public void SetPreviousState()
         {
-            // currentState is not changed here, so CurrentState still reports the state being
-            // left.
             ApplicationState state = this.GetPreviousState();
 
             if (state == null)
@@ -200,6 +198,7 @@ namespace Telerik.QuickStart.WinControls
             }
 
             this.MainForm.ChangeApplicationState(state);
+            this.currentState = state;
         }
 
         /// <summary>
