@@ -167,6 +167,8 @@ public static class Scenarios
         Assert.False(spy.Visible);
         Call(form, "ProcessCmdKey", new Message(), Keys.Control | Keys.H);
         Assert.True(spy.Visible);
+        // Closing the browser disposes the example it shows, which is otherwise left to a finalizer.
+        form.Close();
     }
 
     public static void FirstStartAsksForAnalyticsAndTracksToTheStandIn()
