@@ -51,11 +51,12 @@ public class CloseTests
 
             object port = typeof(ComAD5758.AD5758Client).GetField("sPort", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Gui.Get<object>(form, "ad5758"));
             bool closed = port.GetType().GetField("_serialPort", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(port) == null;
-            Console.WriteLine(board.Commands(0).Contains("CMD_RUN_5758_LOOP 01 01") ? "channel 0 was on" : "channel 0 never started");
+            bool started = board.Commands(0).Contains("CMD_RUN_5758_LOOP 01 01");
+            Console.WriteLine(started ? "channel 0 was on" : "channel 0 never started");
             Console.WriteLine(closed ? "port closed" : "port left open");
             // Without a status window Mono lists no open form when FormClosed runs, so the handler skips
             // its disconnect and the port is closed only as the process ends.
-            return (closed || !statusWindow) && board.Commands(0).Contains("CMD_RUN_5758_LOOP 01 01") ? 0 : 1;
+            return (closed || !statusWindow) && started ? 0 : 1;
         }
     }
 }
