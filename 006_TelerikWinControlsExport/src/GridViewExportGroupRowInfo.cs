@@ -44,9 +44,9 @@ namespace Telerik.WinControls.Export
         public override void AddToWorksheet(object sheet, int rowIndex)
         {
             Worksheet ws = sheet as Worksheet;
-            // The range runs from IndentCells to IndentCells + ColumnSpan inclusive, so it covers
-            // ColumnSpan + 1 columns; for example indent 1 and span 3 merge columns 1 through 4.
-            CellSelection cellSelection = ws.Cells[rowIndex, this.IndentCells, rowIndex, this.IndentCells + this.ColumnSpan];
+            // The range runs from IndentCells to IndentCells + ColumnSpan - 1 inclusive, so it covers
+            // ColumnSpan columns; for example indent 1 and span 3 merge columns 1 through 3.
+            CellSelection cellSelection = ws.Cells[rowIndex, this.IndentCells, rowIndex, this.IndentCells + this.ColumnSpan - 1];
             cellSelection.Merge();
             // The text format keeps the heading from being read as a number or date.
             cellSelection.SetFormat(new CellValueFormat("@"));

@@ -64,6 +64,11 @@ namespace Telerik.WinControls.Export
                     // cell instead of being a cell value, so that cell gets no value.
                     imageByte = (byte[])converter.ConvertTo(image, typeof(byte[]));
                     this.CreateFloatingImage(ws, rowIndex, this.IndentCells + i, this.imageOffset, this.imageOffset, imageByte, "png", image.Width, image.Height, 0);
+                    // An image decoded here from bytes belongs to this row and is released.
+                    if (image != cellInfo.Value)
+                    {
+                        image.Dispose();
+                    }
                 }
                 else
                 {

@@ -133,12 +133,9 @@ namespace Telerik.WinControls.Export
         {
             switch (cellInfo.ExportFormatType)
             {
-                // Numeric, General and Financial values are written as text, not as numbers.
                 case DisplayFormatType.Numeric:
                 case DisplayFormatType.General:
                 case DisplayFormatType.Financial:
-                    this.SetCellSelectionValue(cellSelection, DataType.String, cellInfo.Value);
-                    break;
                 case DisplayFormatType.Scientific:
                 case DisplayFormatType.Fraction:
                 case DisplayFormatType.Percentage:

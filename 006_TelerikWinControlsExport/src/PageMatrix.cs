@@ -161,7 +161,7 @@ namespace Telerik.WinControls.Export
 
         /// <summary>
         /// One-based page number; for example row 1, column 2 with a previous row of 3 pages gives
-        /// 1*3+2+1 = 6. Out of range gives -1.
+        /// 3+2+1 = 6. Out of range gives -1.
         /// </summary>
         internal int GetCurrentPageNumber()
         {
@@ -175,10 +175,9 @@ namespace Telerik.WinControls.Export
             {
                 return column + 1;
             }
-            // Only the previous row's length is used, so the number is exact only when all earlier
-            // rows have the same page count.
-            int pageCountBackRows = this.pages[row-1].Count;
-            int temp = (row * pageCountBackRows) + column + 1;
+            // The pages of every earlier row are counted, so rows may differ in length.
+            int pageCountBackRows = this.pages.Take(row).Sum(r => r.Count);
+            int temp = pageCountBackRows + column + 1;
 
             return temp;
         }

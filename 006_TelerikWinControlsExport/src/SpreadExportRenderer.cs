@@ -522,9 +522,8 @@ namespace Telerik.WinControls.Export
         /// </summary>
         public virtual void CreateFreezePanes(int rowsCount, int columnsCount)
         {     
-            // This acts on the workbook's active sheet, which may not be the sheet last added by
-            // AddWorksheet.
-            this.workbook.ActiveWorksheet.ViewState.FreezePanes(rowsCount, columnsCount);
+            // This acts on the sheet last added by AddWorksheet, the one being filled.
+            this.worksheet.ViewState.FreezePanes(rowsCount, columnsCount);
         }
 
         /// <summary>

@@ -466,12 +466,12 @@ namespace Telerik.WinControls.Export
                     break;
                 case DataType.Object:
                     // For untyped values the order of attempts decides the cell type. A value that
-                    // parses as a date is stored as a date even if it would also parse as a
-                    // number. Otherwise numbers come next, then "true" or "false" as booleans, and
-                    // anything else is written as text.
-                    if (SetDateTimeValue(value))
-                        break;
+                    // parses as a number is stored as a number even if it would also parse as a
+                    // date, as 3.5 does. Otherwise dates come next, then "true" or "false" as
+                    // booleans, and anything else is written as text.
                     if (SetNumberValue(value))
+                        break;
+                    if (SetDateTimeValue(value))
                         break;
                     if (SetBooleanValue(value))
                         break;
@@ -499,8 +499,7 @@ namespace Telerik.WinControls.Export
             {
                 // Dates with a year before 1900 are written as their text form instead of as a
                 // date value. For a parsed string, that text is the original value rather than the
-                // parsed date. The method still returns true, so no number or boolean attempt
-                // follows.
+                // parsed date. The method still returns true, so no boolean attempt follows.
                 if (date.Year < 1900)
                 {
                     cell.SetValue(Convert.ToString(value, CultureInfo.InvariantCulture));
@@ -718,6 +717,7 @@ namespace Telerik.WinControls.Export
         /// </summary>
         public virtual void CreateCellStyleFromTheme()
         {
+            this.lightCellStyleInfo = null;
             this.GetCellFormat(false);
             this.cellStyleInfo = new SpreadStreamCellStyleInfo(this.cellFormat, this.workbook);
         }
@@ -789,6 +789,7 @@ namespace Telerik.WinControls.Export
         {
             // A fresh format is used so that the border-only style does not inherit number formats
             // or fills pending from earlier calls.
+            this.lightCellStyleInfo = null;
             this.GetCellFormat(true);
             this.cellStyleInfo = new SpreadStreamCellStyleInfo(this.cellFormat, cellStyle);
         }
@@ -888,7 +889,7 @@ namespace Telerik.WinControls.Export
     {
         /// <summary>
         /// This list is static. It grows for the lifetime of the process, is shared by every
-        /// renderer, and is not synchronized.
+        /// renderer, and is locked while a color is looked up or added.
         /// </summary>
         private static IList<Color> colors = new List<Color>();
 
@@ -1174,14 +1175,17 @@ namespace Telerik.WinControls.Export
             // A color already in the list keeps its index. A new color is appended and gets the
             // last index. For example, with two colors stored, a third distinct color gets index
             // 2, and setting it again returns 2 without adding anything.
-            int result = colors.IndexOf(value);
-            if (!colors.Contains(value))
+            lock (colors)
             {
-                colors.Add(value);
-                result = colors.Count - 1;
-            }
+                int result = colors.IndexOf(value);
+                if (!colors.Contains(value))
+                {
+                    colors.Add(value);
+                    result = colors.Count - 1;
+                }
 
-            return result;
+                return result;
+            }
         }
     }
 }

@@ -98,7 +98,7 @@ namespace ExportExample
             {
                 if (i % 4 == 0)
                 {
-                    renderer.CreateGridViewExportGroupRowInfo(0, "Mode: " + rows[i][1], Headers.Length - 1, false).AddToWorksheet(renderer.GetWorksheet(), rowIndex);
+                    renderer.CreateGridViewExportGroupRowInfo(0, "Mode: " + rows[i][1], Headers.Length, false).AddToWorksheet(renderer.GetWorksheet(), rowIndex);
                     renderer.CreateCellSelection(rowIndex, 0, rowIndex, Headers.Length - 1);
                     renderer.CreateCellStyleInfo(Color.FromArgb(221, 235, 247), Color.Black, Font, 11, false, true, false, ContentAlignment.MiddleLeft, false,
                         BorderBoxStyle.FourBorders, Color.Gray, Color.Gray, Color.Gray, Color.Gray, Color.Gray);

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using ClosedXML.Excel;
 using Telerik.Documents.SpreadsheetStreaming;
+using Telerik.WinControls;
 using Telerik.WinControls.Export;
 using Telerik.WinControls.UI.Export;
 using Telerik.Windows.Documents.Fixed.Model;
@@ -70,6 +71,17 @@ namespace Export.Tests
         }
 
         [Fact]
+        public void WorkbookFreezePanesGoToTheSheetBeingFilled()
+        {
+            SpreadExportRenderer renderer = NewWorkbook();
+            renderer.AddWorksheet("Second");
+            renderer.CreateFreezePanes(1, 0);
+            Worksheet second = (Worksheet)renderer.GetWorksheet();
+            Assert.Equal(1, second.ViewState.FrozenRowsCount);
+            Assert.Equal(0, second.Workbook.Worksheets[0].ViewState.FrozenRowsCount);
+        }
+
+        [Fact]
         public void ColumnWidthsAreCappedAt2000AndReadBackWhole()
         {
             SpreadExportRenderer renderer = NewWorkbook();
@@ -87,8 +99,8 @@ namespace Export.Tests
             spread.CreateGridViewExportGroupRowInfo(1, "Group", 3, true).AddToWorksheet(renderer.GetWorksheet(), 0);
             Assert.False(renderer.GetIsMerged(0, 0));
             Assert.True(renderer.GetIsMerged(0, 1));
-            Assert.True(renderer.GetIsMerged(0, 4));
-            Assert.False(renderer.GetIsMerged(0, 5));
+            Assert.True(renderer.GetIsMerged(0, 3));
+            Assert.False(renderer.GetIsMerged(0, 4));
             Assert.Equal(0, renderer.GetWorksheetRowHeight(0));
 
             renderer.CreateCellSelection(2, 0, 3, 1);
@@ -147,19 +159,19 @@ namespace Export.Tests
             };
             ((ISpreadExportRenderer)renderer).CreateGridViewExportDataRowInfo(1, cells, false).AddToWorksheet(renderer.GetWorksheet(), 1);
             Worksheet sheet = (Worksheet)renderer.GetWorksheet();
-            Assert.Equal("Empty Text Number Number Number Text", string.Join(" ", Enumerable.Range(0, 6).Select(c => sheet.Cells[1, c].GetValue().Value.ValueType)));
+            Assert.Equal("Empty Number Number Number Number Text", string.Join(" ", Enumerable.Range(0, 6).Select(c => sheet.Cells[1, c].GetValue().Value.ValueType)));
             Assert.Equal("0.0", sheet.Cells[1, 4].GetFormat().Value.FormatString);
         }
 
         [Fact]
-        public void StreamObjectValuesTryDateThenNumberThenBooleanThenText()
+        public void StreamObjectValuesTryNumberThenDateThenBooleanThenText()
         {
             MemoryStream stream = new MemoryStream();
             SpreadStreamExportRenderer renderer = new SpreadStreamExportRenderer();
             renderer.CreateWorkbook(stream, SpreadStreamExportFormat.Xlsx);
             renderer.AddWorksheet("Values");
             renderer.CreateRow();
-            foreach (object value in new object[] { "2026-01-02", "42", "true", "abc", new DateTime(1850, 1, 2) })
+            foreach (object value in new object[] { "2026-01-02", "42", "true", "abc", new DateTime(1850, 1, 2), 3.5 })
             {
                 renderer.CreateCell();
                 renderer.SetCellValue(DataType.Object, value);
@@ -168,9 +180,26 @@ namespace Export.Tests
             using (XLWorkbook xlsx = new XLWorkbook(new MemoryStream(stream.ToArray())))
             {
                 IXLRow row = xlsx.Worksheet("Values").Row(1);
-                Assert.Equal("DateTime Number Boolean Text Text", string.Join(" ", Enumerable.Range(1, 5).Select(c => row.Cell(c).DataType)));
+                Assert.Equal("DateTime Number Boolean Text Text Number", string.Join(" ", Enumerable.Range(1, 6).Select(c => row.Cell(c).DataType)));
                 Assert.Equal(new DateTime(2026, 1, 2), row.Cell(1).GetDateTime());
+                Assert.Equal(3.5, row.Cell(6).GetDouble());
             }
+        }
+
+        [Fact]
+        public void StreamStyleInfoIsTheStyleCreatedLast()
+        {
+            SpreadStreamExportRenderer renderer = new SpreadStreamExportRenderer();
+            renderer.CreateWorkbook(new MemoryStream(), SpreadStreamExportFormat.Xlsx);
+            renderer.CreateLightCellStyle(Color.White, Color.Black, null, 11, false, false, false, ContentAlignment.MiddleLeft, false,
+                BorderBoxStyle.SingleBorder, Color.Silver, Color.Silver, Color.Silver, Color.Silver, Color.Silver);
+            ISpreadStreamExportCellStyleInfo light = renderer.GetCellStyleInfo();
+            renderer.CreateCellStyleFromTheme();
+            Assert.IsType<SpreadStreamCellStyleInfo>(renderer.GetCellStyleInfo());
+            renderer.CreateLightCellStyle(Color.White, Color.Black, null, 11, false, false, false, ContentAlignment.MiddleLeft, false,
+                BorderBoxStyle.SingleBorder, Color.Silver, Color.Silver, Color.Silver, Color.Silver, Color.Silver);
+            renderer.CreateBorderCellStyle(light);
+            Assert.IsType<SpreadStreamCellStyleInfo>(renderer.GetCellStyleInfo());
         }
 
         [Fact]
