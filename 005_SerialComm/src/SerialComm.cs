@@ -88,7 +88,7 @@ namespace SerialComm
         {
             _port = port;
             // Defaults are stored as strings and parsed only when the port is first opened.
-            _baudRate = "480600";
+            _baudRate = "460800";
             _dataBits = "8";
             _stopBits = "two";
             _parity = "none";
@@ -142,9 +142,9 @@ namespace SerialComm
         }
         /// <summary>
         /// Timer callback. It reports a disconnect once the port is closed or no longer listed (the
-        /// adapter was unplugged), and reports a connect
-        /// when the port name is listed again while flagged as disconnected. The flag keeps each
-        /// event from firing on every tick.
+        /// adapter was unplugged), and closes it, which ends the receive loop. When the port name is
+        /// listed again while flagged as disconnected, it opens the port again and reports a connect
+        /// once that succeeded. The flag keeps each event from firing on every tick.
         /// </summary>
         private void PortCheck(Object obj)
         {
@@ -153,14 +153,14 @@ namespace SerialComm
                 if (!isPortDisconnected && (!_serialPort.IsOpen || !SerialPort.GetPortNames().Contains(_serialPort.PortName)))
                 {
                     isPortDisconnected = true;
+                    _serialPort.Close();
                     if (OnDeviceDisconnected != null)
                     {
                         OnDeviceDisconnected(_serialPort.PortName);
                     }
                 }
-                if (isPortDisconnected && SerialPort.GetPortNames().Contains(_serialPort.PortName))
+                if (isPortDisconnected && SerialPort.GetPortNames().Contains(_serialPort.PortName) && OpenConnection())
                 {
-                    isPortDisconnected = false;
                     if (OnDeviceConnected != null)
                     {
                         OnDeviceConnected(_serialPort.PortName);
@@ -185,9 +185,10 @@ namespace SerialComm
             try
             {
                 // The port check starts 1000 ms after opening and repeats every 1500 ms. A new
-                // timer is made on each call.
+                // timer is made on each call, in place of the previous one.
+                if (heartBeatTimer != null)
+                    heartBeatTimer.Dispose();
                 heartBeatTimer = new Timer(new TimerCallback(PortCheck), null, 1000, 1500);
-                isPortDisconnected = false;
                 // The port is configured only once; later calls reuse the existing settings even
                 // if the fields have been changed since.
                 if (_serialPort == null)
@@ -262,9 +263,14 @@ namespace SerialComm
                         serThread.Start();
                     }
                 }
+                // Flagged as connected only once the port is open, so closing after a failed open
+                // does nothing.
+                isPortDisconnected = false;
             }
             catch (Exception)
             {
+                // A port that did not open is not checked.
+                heartBeatTimer.Dispose();
                 return false;
             }
             return true;
@@ -359,7 +365,16 @@ namespace SerialComm
                     byte[] cReceived = new byte[inQue];
                     int iReceived = 0;
                     bool dataHandled = false;
-                    iReceived = Receive(cReceived, 0, inQue);
+                    // The port may be closed between BytesToRead and the read; the loop then ends.
+                    try
+                    {
+                        iReceived = Receive(cReceived, 0, inQue);
+                    }
+                    catch
+                    {
+                        _shouldStop = true;
+                        break;
+                    }
                     for (int i = 0; i < iReceived; i++)
                     {
                         cBuffer.PushBack(cReceived[i]);
@@ -387,7 +402,7 @@ namespace SerialComm
                         }
                         // After popping, the start byte sits at index 0, so this checks that at
                         // least 6 bytes are buffered before the header is read.
-                        if ((cBuffer.Size - indexFirstOccurance) >= 6)
+                        if (cBuffer.Size >= 6)
                         {
                             byte[] dataChunk = cBuffer.ToArray();
                             // Frame length is a big-endian 16-bit value in bytes 1 and 2, plus 2
@@ -396,8 +411,13 @@ namespace SerialComm
                             dataLength = ((dataChunk[1] << 8) + dataChunk[2]) + 2;
                             // A frame is cut only once it is fully buffered; a partial frame waits
                             // for the next read. A declared length under 6 cannot hold the type
-                            // byte and is not dispatched.
-                            if (cBuffer.Size >= dataLength && dataLength >= 6)
+                            // byte, and one over the buffer's capacity can never be buffered: the
+                            // start byte is dropped and the search goes on after it.
+                            if (dataLength < 6 || dataLength > cBuffer.Capacity)
+                            {
+                                cBuffer.PopFront();
+                            }
+                            else if (cBuffer.Size >= dataLength)
                             {
                                 byte[] cDataRes = new byte[dataLength];
                                 Buffer.BlockCopy(dataChunk, 0, cDataRes, 0, dataLength);

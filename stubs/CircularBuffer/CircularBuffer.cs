@@ -19,6 +19,8 @@ namespace CircularBuffer
             _buffer = new T[capacity];
         }
 
+        public int Capacity { get { return _buffer.Length; } }
+
         public int Size { get { return _size; } }
 
         public void PushBack(T item)

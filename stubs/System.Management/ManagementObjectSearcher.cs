@@ -12,7 +12,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private const string PortsClassGuid = "{4d36e978-e325-11ce-bfc1-08002be10318}";
         private const string DeclarationFolder = "/tmp/usb-serial-ports";
@@ -22,6 +22,11 @@ namespace System.Management
         public ManagementObjectSearcher(string scope, string queryString)
         {
             this.queryString = queryString;
+        }
+
+        /// <summary>Holds nothing to release here.</summary>
+        public void Dispose()
+        {
         }
 
         public ManagementObjectCollection Get()

@@ -74,9 +74,7 @@ public class JobTests
         int mark = board.Mark;
         Click(radio);
         Gui.WaitUntil(() => board.Commands(mark).Any(c => c.StartsWith(last)));
-        // Each connect of this window adds one more fault-clear subscription, so repeats are folded.
-        List<string> log = board.Commands(mark);
-        return log.Where((c, i) => i == 0 || c != log[i - 1]).ToList();
+        return board.Commands(mark);
     }
 
     [Fact]
@@ -117,6 +115,15 @@ public class JobTests
             Assert.Equal("Disconnected", gui.Text("radLabelElement1"));
             Assert.False(gui.Do(() => C<RadGroupBox>("radGroupBox9").Enabled));
         }
+        Connect();
+        Assert.Equal("Connected", gui.Text("radLabelElement1"));
+    }
+
+    [Fact]
+    public void AFirmwareReadThatFailsShowsTheMessageAndFreesThePort()
+    {
+        gui.Connect("/dev/ttyUSB39");
+        Assert.StartsWith("Failed to obtain target ID", Shown());
         Connect();
         Assert.Equal("Connected", gui.Text("radLabelElement1"));
     }
@@ -258,6 +265,8 @@ public class JobTests
     public void ChannelWindowShowsLampsAndGraphAndClearsFaultsOnItsChannel()
     {
         Connect();
+        gui.Do(() => C<RadMenuItem>("radMenuItem2").ToolStripItem.PerformClick());
+        Connect();
         ClickAndLog("ch5_PPC", "CMD_5758_REG_WRITE 01 05 0C");
         Click("radButton6");
         RadFormPopup popup = gui.Do(() => gui.Get<Dictionary<CHANNEL_INDEX, Wrapper>>("channelMap")[CHANNEL_INDEX.ChannelIndex_5].form);
@@ -282,8 +291,10 @@ public class JobTests
         int mark = board.Mark;
         gui.Do(() => ((RadButton)p("ch0_clrFaults")).PerformClick());
         gui.Do(() => { var menu = (RadContextMenu)p("radContextMenu1"); menu.Show(popup, Point.Empty); menu.Close(); });
+        gui.Do(() => { var menu = (RadContextMenu)p("radContextMenu1"); menu.Show(popup, Point.Empty); ((RadMenuItem)p("radMenuItem1")).ToolStripItem.PerformClick(); });
         Gui.WaitUntil(() => board.Commands(mark).Count >= 2);
-        Assert.All(board.Commands(mark), c => Assert.Equal("CMD_5758_CLEAR_FAULTS 01 05", c));
+        System.Threading.Thread.Sleep(300);
+        Assert.Equal(new[] { "CMD_5758_CLEAR_FAULTS 01 05", "CMD_5758_CLEAR_FAULTS 01 05" }, board.Commands(mark));
         Gui.WaitUntil(() => gui.Do(() => ((Bulb.LedBulb)p("ledBulbIoutOc")).Color) == Color.LightGreen);
     }
 

@@ -64,10 +64,13 @@ public class ClientTests
     }
 
     [Fact]
-    public void ReconnectKeepsTheLinkWorking()
+    public void ReconnectAndASecondConnectKeepTheLinkWorking()
     {
         client.Reconnect();
         Assert.Equal(0x5758, client.GetFWVersion()[0]);
+        client.Connect(BoardFixture.Port, "1500000", "8", "2", "None");
+        client.WriteRegister(2, CONFIG2, 0x00E0);
+        Assert.Equal(0x00E0, client.ReadRegister(2, CONFIG2));
     }
 
     [Fact]
@@ -105,6 +108,10 @@ public class ClientTests
         client.ReadAllRegisters(2);
         ushort value;
         Assert.True(client.ReisterMap.GetSpiRegValue(client.ReisterMap, "CONFIG2", out value));
+        Assert.Equal(0x00F8, value);
+
+        Assert.Throws<ApplicationException>(() => client.ReadAllRegisters(9));
+        client.ReisterMap.GetSpiRegValue(client.ReisterMap, "CONFIG2", out value);
         Assert.Equal(0x00F8, value);
     }
 

@@ -287,13 +287,14 @@ namespace ad5758_8ch
         }
         /// <summary>
         /// Hooks each channel form's fault-clear request to ClearFaultRequest. Called from StartGUI
-        /// after every successful connect.
+        /// after every successful connect; the hook of an earlier connect is removed first.
         /// </summary>
         void initForms()
         {
 
             foreach (var CH in channelMap)
             {
+                CH.Value.form.clearFaultEvent -= ClearFaultRequest;
                 CH.Value.form.clearFaultEvent += ClearFaultRequest;
             }
 
@@ -388,10 +389,10 @@ namespace ad5758_8ch
             // get list of devices connected
 
 
-            using (ManagementObjectCollection.ManagementObjectEnumerator searcher =
-                    (new ManagementObjectSearcher("root\\CIMV2",
+            using (ManagementObjectSearcher query = new ManagementObjectSearcher("root\\CIMV2",
                             "SELECT * FROM Win32_PnPEntity WHERE ClassGuid=\"{4d36e978-e325-11ce-bfc1-08002be10318}\""))
-                            .Get().GetEnumerator())
+            using (ManagementObjectCollection results = query.Get())
+            using (ManagementObjectCollection.ManagementObjectEnumerator searcher = results.GetEnumerator())
             {
                 while (searcher.MoveNext())
                 {
@@ -540,6 +541,7 @@ namespace ad5758_8ch
             }
             catch (Exception ex)
             {
+                ad5758.Disconnect();
                 MessageBox.Show("Failed to obtain target ID, \n " + ex.Message);
             }
         }

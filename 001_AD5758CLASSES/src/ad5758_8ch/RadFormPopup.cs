@@ -410,9 +410,9 @@ namespace ad5758_8ch
 		}
 
 		/// <summary>
-		/// This fires on any close of the menu, so simply dismissing it also sends a clear request.
+		/// The menu's Clear Faults item sends the clear request; dismissing the menu sends none.
 		/// </summary>
-		private void radContextMenu1_DropDownClosed(object sender, EventArgs e)
+		private void radMenuItem1_Click(object sender, EventArgs e)
 		{
 			this.ClearFaults();
 		}
@@ -1230,7 +1230,7 @@ namespace ad5758_8ch
             // 
             this.radContextMenu1.Items.AddRange(new Telerik.WinControls.RadItem[] {
             this.radMenuItem1});
-            this.radContextMenu1.DropDownClosed += new System.EventHandler(this.radContextMenu1_DropDownClosed);
+            this.radMenuItem1.Click += new System.EventHandler(this.radMenuItem1_Click);
             // 
             // radMenuItem1
             // 

@@ -126,7 +126,9 @@ namespace ComAD5758
             try
             {
                  sPort.OpenConnection(port, baudrate, databits, stopbits, parity);
+                 sPort.OnDeviceDisconnected -= new SerialComm.SerialCommClient.DeviceDisconnected(Port_OnDeviceDisconnected);
                  sPort.OnDeviceDisconnected += new SerialComm.SerialCommClient.DeviceDisconnected(Port_OnDeviceDisconnected);
+                 sPort.OnDeviceConnected -= new SerialComm.SerialCommClient.DeviceConnected(Port_OnDeviceConnected);
                  sPort.OnDeviceConnected += new SerialComm.SerialCommClient.DeviceConnected(Port_OnDeviceConnected);
                
             }
@@ -137,8 +139,11 @@ namespace ComAD5758
             finally
             {
                 // This sits in finally, so the query and stream handlers are attached even when
-                // opening the port throws. Each call to Connect adds one more subscription.
+                // opening the port throws. A handler left by an earlier Connect is removed first,
+                // so each stays attached once.
+                sPort.OnCmdQueryReceiving -= new EventHandler<SerialComm.CmdQueryDataEventArgs>(receiveCmdQueryHandler);
                 sPort.OnCmdQueryReceiving += new EventHandler<SerialComm.CmdQueryDataEventArgs>(receiveCmdQueryHandler);
+                sPort.OnStreamReceiving -= new EventHandler<SerialComm.StreamDataEventArgs>(receiveStreamHandler);
                 sPort.OnStreamReceiving += new EventHandler<SerialComm.StreamDataEventArgs>(receiveStreamHandler);
             }
         }
@@ -167,6 +172,7 @@ namespace ComAD5758
                 sPort.OnCmdQueryReceiving -= new EventHandler<SerialComm.CmdQueryDataEventArgs>(receiveCmdQueryHandler);
                 sPort.OnStreamReceiving -= new EventHandler<SerialComm.StreamDataEventArgs>(receiveStreamHandler);
                 sPort.OnDeviceDisconnected -= new SerialComm.SerialCommClient.DeviceDisconnected(Port_OnDeviceDisconnected);
+                sPort.OnDeviceConnected -= new SerialComm.SerialCommClient.DeviceConnected(Port_OnDeviceConnected);
             }
             catch (Exception)
             {
@@ -253,6 +259,13 @@ namespace ComAD5758
             byte cmd = (byte)CommandID;
             pCmd.packForTx(cmd, CommandData, ref command);
 
+            // A reply that came after its query timed out is dropped, so it is not taken as
+            // the answer to this command.
+            byte[] stale;
+            while (queryQueue.TryDequeue(out stale))
+            {
+            }
+
             while (fNbTry-- > 0)
             {
                
@@ -302,8 +315,8 @@ namespace ComAD5758
             // expires, the final post-decrement leaves it at 0.
             if (fTimeout > 0)
             {
-                // Takes the oldest reply in the queue. A late reply to an earlier query would
-                // therefore be taken as the answer to this one.
+                // Takes the oldest reply in the queue. SendQuery empties the queue before it
+                // sends, so this is the reply to its command.
                 queryQueue.TryDequeue(out q);
                 return pCmd.unpackFromRx(q, out shortanswer);
 
@@ -344,8 +357,7 @@ namespace ComAD5758
         }
 
         /// <summary>
-        /// loopPeriod must be 0 to 1000 (ms), nodeADC 0 to 31, and flash_uart 0 to 2. A value of 2
-        /// passes the check and is sent as 0.
+        /// loopPeriod must be 0 to 1000 (ms), nodeADC 0 to 31, and flash_uart 0 (UART) or 1 (flash).
         /// </summary>
         public void SetLoopConfig(UInt16 loopPeriod, byte nodeADC, byte flash_uart)
         {
@@ -357,7 +369,7 @@ namespace ComAD5758
                 throw new ApplicationException("Wrong argument, Loop period is up to 1000ms");
             if (nodeADC > 31)
                 throw new ApplicationException("Wrong argument, ADC nodes are up to 31");
-            if (flash_uart > 2)
+            if (flash_uart > 1)
                 throw new ApplicationException("Wrong argument, 0 for Uart 1 for Flash");
 
             UInt16 LowByte = (UInt16)(loopPeriod);
@@ -593,10 +605,9 @@ namespace ComAD5758
             {
                 throw new ApplicationException("Command ReadAllRegisters " + e.Message);
             }
-            finally
+            // Index 0 is never copied into the map; entries 1 to 27 take the matching words.
+            // Reached only when the read succeeded, so a failed read leaves the map as it was.
             {
-                // Index 0 is never copied into the map; entries 1 to 27 take the matching words.
-                // This finally block runs even when the read threw.
                 for (int i = 1; i < result.Length; i++)
                 {
                     ReisterMap.Reg[i].RegVal = result[i];
