@@ -13,5 +13,6 @@ public class BrowserTests
     [Fact] public void BackHistoryKeepsOneExampleAndRootsResetIt() { Agent.Run(nameof(BackHistoryKeepsOneExampleAndRootsResetIt)); }
     [Fact] public void ExampleScreenHostsTheGuiWithItsTools() { Agent.Run(nameof(ExampleScreenHostsTheGuiWithItsTools)); }
     [Fact] public void ExampleBaseClassesStartTheGuiAsItsOwnProcess() { Agent.Run(nameof(ExampleBaseClassesStartTheGuiAsItsOwnProcess)); }
+    [Fact] public void WaitingScreenClosesWithoutTheBrowser() { Agent.Run(nameof(WaitingScreenClosesWithoutTheBrowser)); }
     [Fact] public void ExampleInfoFindsFormTypesAndFiles() { Agent.Run(nameof(ExampleInfoFindsFormTypesAndFiles)); }
 }

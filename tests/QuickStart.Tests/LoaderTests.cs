@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Telerik.QuickStart.WinControls;
 using Telerik.WinControls.UI;
 using Xunit;
@@ -21,6 +22,7 @@ public class LoaderTests
     </category>
   </control>
   <example text='Tool' path='Tools/Tool' ControlCategory='Forms' />
+  <category text='Loose'><example text='Lone' path='Loose/Lone' /></category>
   <special>
     <category text='Highlighted'><example text='Special' path='Grid/Special' /></category>
     <category text='Other'><example text='Dropped' path='Grid/Dropped' /></category>
@@ -49,12 +51,23 @@ public class LoaderTests
         ExamplesLoader loader = Load();
         Assert.Equal(new[] { "A", "B", "C", "Unplaced", "D", "E" }, Search(loader, "GRID"));
         Assert.Equal(new[] { "Tool" }, Search(loader, "too"));
+        Assert.Equal(new[] { "Lone" }, Search(loader, "lone"));
         Assert.Empty(Search(loader, "special"));
 
         RadListView highlighted = new RadListView();
         loader.PopulateHighlightedControlsList(highlighted);
         Assert.Equal(new[] { "HIGHLIGHTED" }, highlighted.Groups.Select(g => g.Text));
         Assert.Equal(new[] { "Special" }, highlighted.Items.Select(i => i.Text));
+    }
+
+    [Fact]
+    public void FindTileAfterTheHighlightedPanoramaFindsAnUncategorisedExample()
+    {
+        ExamplesLoader loader = Load();
+        loader.PopulateHighlightedControlsPanorama(new RadPanorama(), true);
+        XmlDocument control = new XmlDocument();
+        control.LoadXml("<control text='Solo'><example text='Only' path='Solo/Only' row='0' column='0' /></control>");
+        Assert.NotNull(loader.FindTile(control.DocumentElement.ChildNodes, "Solo", "Only", null, null));
     }
 
     [Fact]

@@ -248,12 +248,18 @@ public static class Scenarios
         Form viewer = Application.OpenForms.Cast<Form>().Single(f => f is Telerik.Examples.WinControls.Tools.ThemeViewer.Form1);
         Assert.True(viewer.Visible);
         viewer.Close();
+        // Without the viewer in the entry assembly the launcher opens nothing.
+        Utils.EntryAssembly = typeof(Agent).Assembly;
+        Press(Field<RadToggleButton>(screen, "launchThemeViewerToggleButton"));
+        Utils.EntryAssembly = typeof(MainForm).Assembly;
 
         Press(Field<RadButton>(screen, "nextExampleButton"));
         Assert.Equal("Launch window", screen.ExampleInfo.ExampleTitle);
         Assert.Contains(form, Application.OpenForms.Cast<Form>());
         Assert.IsType<Telerik.Examples.WinControls.AD5758.OwnWindow.LaunchForm>(screen.ExampleInstance);
         Press(Field<RadToggleButton>(screen, "cSharpToggleButton"));
+        // Ctrl+C on the code view, whose browser holds no document here, copies nothing.
+        Call(form, "ProcessCmdKey", new Message(), Keys.Control | Keys.C);
         RadDropDownButton files = Field<RadDropDownButton>(screen, "sourceFilesDropDownButton");
         Assert.Equal(new[] { "Form1.cs", "LaunchForm.cs" }, files.Items.Select(i => i.Text));
         files.Items[1].PerformClick();
@@ -262,6 +268,9 @@ public static class Scenarios
         Assert.Contains("public class LaunchForm : ExamplesLauncherForm", Clipboard.GetText());
         Press(Field<RadToggleButton>(screen, "vbToggleButton"));
         Assert.Empty(files.Items);
+        Clipboard.SetText("kept");
+        Press(Field<RadButton>(screen, "copySourceButton"));
+        Assert.Equal("kept", Clipboard.GetText());
 
         Press(Field<RadButton>(screen, "previousExampleButton"));
         Assert.Equal("Embedded GUI", screen.ExampleInfo.ExampleTitle);
@@ -323,6 +332,16 @@ public static class Scenarios
         StopGuis();
     }
 
+    public static void WaitingScreenClosesWithoutTheBrowser()
+    {
+        ExamplesForm example = new ExamplesForm();
+        Call(example, "StartWaiting");
+        WaitFor(() => Application.OpenForms.OfType<ShapedForm>().Any(f => f.Visible));
+        Call(example, "StopWaiting");
+        WaitFor(() => !Application.OpenForms.OfType<ShapedForm>().Any());
+        Assert.Empty(Application.OpenForms.OfType<ShapedForm>());
+    }
+
     public static void ExampleInfoFindsFormTypesAndFiles()
     {
         Utils.EntryAssembly = typeof(MainForm).Assembly;
@@ -330,6 +349,10 @@ public static class Scenarios
         Assert.Equal(typeof(Telerik.Examples.WinControls.AD5758.OwnWindow.LaunchForm), own.FormType);
         Assert.Equal(typeof(Telerik.Examples.WinControls.AD5758.Embedded.Form1), new ExampleInfo { ExampleTypeName = "Other/Embedded", ControlName = "AD5758" }.FormType);
         Assert.Null(new ExampleInfo { ExampleTypeName = "AD5758/None", ControlName = "AD5758" }.FormType);
+        using (Control launcher = new ExampleInfo { ExampleTypeName = "AD5758/OwnWindow" }.Form)
+        {
+            Assert.IsType<Telerik.Examples.WinControls.AD5758.OwnWindow.LaunchForm>(launcher);
+        }
 
         Assert.Equal(new[] { "Form1.cs", "LaunchForm.cs" }, own.ExampleFiles.Select(Path.GetFileName));
         Assert.Empty(own.ExampleFilesVB);

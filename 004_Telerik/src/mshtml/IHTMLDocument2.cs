@@ -6,10 +6,11 @@ namespace mshtml
 {
     /// <summary>
     /// The GUID identifies the MSHTML document interface. Only the selection member is declared
-    /// here.
+    /// here, so it is bound through IDispatch by its DispId rather than by vtable slot.
     /// </summary>
     [ComImport]
     [Guid("332C4425-26CB-11D0-B483-00C04FD90119")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public interface IHTMLDocument2 : IHTMLDocument
     {

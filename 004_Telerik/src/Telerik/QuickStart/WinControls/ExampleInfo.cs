@@ -206,8 +206,10 @@ namespace Telerik.QuickStart.WinControls
 
                     if (path != null)
                     {
-                        StreamReader reader = new StreamReader(path, System.Text.Encoding.Default, true);
-                        this.description = reader.ReadToEnd();
+                        using (StreamReader reader = new StreamReader(path, System.Text.Encoding.Default, true))
+                        {
+                            this.description = reader.ReadToEnd();
+                        }
                     }
                 }
 
@@ -276,9 +278,9 @@ namespace Telerik.QuickStart.WinControls
                         return this.exampleForm;
                     }
 
-                    // This reads the field, not FormType, so FormType must have been read at least
-                    // once before. Otherwise Form returns null.
-                    if (this.formType == null)
+                    // Reading FormType resolves the type on first use. Form returns null only when
+                    // no example type is found.
+                    if (this.FormType == null)
                     {
                         return null;
                     }

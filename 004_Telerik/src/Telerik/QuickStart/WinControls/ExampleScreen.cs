@@ -365,8 +365,6 @@ namespace Telerik.QuickStart.WinControls
                 point1.Y = point1.Y * 1 / scale2.Height;
                 graphics.DrawImage(image2, point1);
                 graphics.ResetTransform();
-
-                graphics.DrawImage(image2, point1); 
             }
 
             return image;
@@ -751,8 +749,13 @@ namespace Telerik.QuickStart.WinControls
         /// <param name="e"></param>
         private void CopySourceButton_Click(object sender, EventArgs e)
         {
-            // fileWithPath is set only by LoadFileInCodeViewer, so a file must have been loaded
-            // into the viewer first.
+            // fileWithPath is set by LoadFileInCodeViewer and cleared when the chosen language has
+            // no files, so nothing is copied then.
+            if (this.fileWithPath == null)
+            {
+                return;
+            }
+
             using (StreamReader reader = new StreamReader(this.fileWithPath))
             {
                 string fileContent = reader.ReadToEnd();
@@ -762,7 +765,7 @@ namespace Telerik.QuickStart.WinControls
             ITraceMonitor monitor = ApplicationStatesManager.Instance.MainForm.analyticsMonitor;
             if (monitor != null)
             {
-                monitor.TrackAtomicFeature("Code.Copy.AllCode: " + this.controlNameLabel + "-" + this.exampleNameLabel);
+                monitor.TrackAtomicFeature("Code.Copy.AllCode: " + this.controlNameLabel.Text + "-" + this.exampleNameLabel.Text);
             }
         }
 
@@ -797,6 +800,7 @@ namespace Telerik.QuickStart.WinControls
                 {
                     currentCodeViewCacheString = exampleInfoExampleType;
                     codeViewerCache.Remove(currentCodeViewCacheString);
+                    this.fileWithPath = null;
                 }
                 else
                 {
@@ -915,9 +919,9 @@ namespace Telerik.QuickStart.WinControls
         }
 
         /// <summary>
-        /// Turns the selected HTML into plain text. It replaces &amp;nbsp;, &amp;lt; and &amp;gt;
-        /// and turns &lt;BR&gt; into a newline, then drops every run from '&lt;' to the next
-        /// '&gt;'. For example, "&lt;SPAN&gt;int&lt;/SPAN&gt;&amp;nbsp;x" becomes "int x".
+        /// Turns the selected HTML into plain text. It turns &lt;BR&gt; into a newline, drops every
+        /// run from '&lt;' to the next '&gt;', then replaces &amp;nbsp;, &amp;lt;, &amp;gt; and
+        /// &amp;amp;. For example, "&lt;SPAN&gt;a&lt;/SPAN&gt;&amp;nbsp;&amp;lt;&amp;nbsp;b" becomes "a &lt; b".
         /// </summary>
         private void CodePreviewWebBrowser_CopyRequested(object sender, EventArgs e)
         {
@@ -931,9 +935,6 @@ namespace Telerik.QuickStart.WinControls
                 if (range != null && !string.IsNullOrEmpty(range.htmlText))
                 {
                     string text = range.htmlText;
-                    text = text.Replace("&nbsp;", " ");
-                    text = text.Replace("&lt;", "<");
-                    text = text.Replace("&gt;", ">");
                     text = text.Replace("<BR>", Environment.NewLine);
 
                     StringBuilder stringBuilder = new StringBuilder();
@@ -956,12 +957,16 @@ namespace Telerik.QuickStart.WinControls
                     }
 
                     text = stringBuilder.ToString();
+                    text = text.Replace("&nbsp;", " ");
+                    text = text.Replace("&lt;", "<");
+                    text = text.Replace("&gt;", ">");
+                    text = text.Replace("&amp;", "&");
                     Clipboard.SetData(DataFormats.UnicodeText, text);
 
                     ITraceMonitor monitor = ApplicationStatesManager.Instance.MainForm.analyticsMonitor;
                     if (monitor != null)
                     {
-                        monitor.TrackAtomicFeature("Code.Copy.Selection: " + this.controlNameLabel + "-" + this.exampleNameLabel);
+                        monitor.TrackAtomicFeature("Code.Copy.Selection: " + this.controlNameLabel.Text + "-" + this.exampleNameLabel.Text);
                     }
                 }
             }
@@ -1003,6 +1008,11 @@ namespace Telerik.QuickStart.WinControls
             // The viewer type is resolved by name from the entry assembly. If it is absent, tt is
             // null and no form is created.
             Type tt = Utils.EntryAssembly.GetType(ThemeViewerATypeName);
+            if (tt == null)
+            {
+                return;
+            }
+
             Form themeViewerForm = Activator.CreateInstance(tt) as Form;
             themeViewerForm.StartPosition = FormStartPosition.CenterScreen;
             themeViewerForm.Show(this);
@@ -1038,9 +1048,9 @@ namespace Telerik.QuickStart.WinControls
         }
         private void CopyButton_Click(object sender, EventArgs e)
         {
-            // Ctrl+C copies only from the code view. While the example is shown the keystroke does
-            // nothing here.
-            if (this.exampleToggleButton.IsChecked)
+            // Ctrl+C copies only from the code view once it holds a document. While the example is
+            // shown the keystroke does nothing here.
+            if (this.exampleToggleButton.IsChecked || this.codePreviewWebBrowser.Document == null)
             {
                 return;
             }
@@ -1054,9 +1064,6 @@ namespace Telerik.QuickStart.WinControls
                 if (range != null && !string.IsNullOrEmpty(range.htmlText))
                 {
                     string text = range.htmlText;
-                    text = text.Replace("&nbsp;", " ");
-                    text = text.Replace("&lt;", "<");
-                    text = text.Replace("&gt;", ">");
                     text = text.Replace("<BR>", Environment.NewLine);
 
                     StringBuilder stringBuilder = new StringBuilder();
@@ -1079,6 +1086,10 @@ namespace Telerik.QuickStart.WinControls
                     }
 
                     text = stringBuilder.ToString();
+                    text = text.Replace("&nbsp;", " ");
+                    text = text.Replace("&lt;", "<");
+                    text = text.Replace("&gt;", ">");
+                    text = text.Replace("&amp;", "&");
                     Clipboard.SetData(DataFormats.UnicodeText, text);
                 }
             }

@@ -737,10 +737,11 @@ namespace Telerik.QuickStart.WinControls
         protected virtual void StopWaiting()
         {
             // Call only after the worker has created the loading controls. They belong to the
-            // worker thread, so each is disposed through Invoke on that thread.
+            // worker thread, so each is disposed through Invoke on that thread. The label is
+            // disposed through the form, as it sits on no form when no MainForm is open.
             if (this.waitingBar.FindForm().IsHandleCreated)
             {
-                this.waitingLabel.Invoke(new MethodInvoker(() => this.waitingLabel.Dispose()));
+                this.waitingForm.Invoke(new MethodInvoker(() => this.waitingLabel.Dispose()));
                 this.waitingBar.Invoke(new MethodInvoker(() => this.waitingBar.Dispose()));
                 this.waitingForm.Invoke(new MethodInvoker(() => this.waitingForm.Dispose()));
             }

@@ -208,8 +208,18 @@ namespace Telerik.QuickStart.WinControls
 
         void form_FormClosed(object sender, FormClosedEventArgs e)
         {
-            this.form.FormClosed -= new FormClosedEventHandler(form_FormClosed);
+            ((Form)sender).FormClosed -= new FormClosedEventHandler(form_FormClosed);
             this.formShow = false;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.pictureBoxLaunchExample.ExampleImage != null)
+            {
+                this.pictureBoxLaunchExample.ExampleImage.Dispose();
+            }
+
+            base.Dispose(disposing);
         }
 
         #endregion

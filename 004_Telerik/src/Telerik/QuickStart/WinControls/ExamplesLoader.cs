@@ -202,7 +202,7 @@ namespace Telerik.QuickStart.WinControls
 					}
 				}
 
-				if (previousNode != null)
+				if (previousNode != null && isPreviousExample)
 				{
 					previousExampleInfo = new ExampleInfo();
 					this.SetupExampleInfo(previousExampleInfo, previousNode);
@@ -414,8 +414,7 @@ namespace Telerik.QuickStart.WinControls
 			{
 				if (node.Name == "category")
 				{
-					categoryName = node.Attributes["text"].Value;
-					this.LoadSpecialExamples(node.ChildNodes, categoryName);
+					this.LoadSpecialExamples(node.ChildNodes, node.Attributes["text"].Value);
 				}
 				else if (node.Name == "example")
 				{
@@ -462,7 +461,7 @@ namespace Telerik.QuickStart.WinControls
 					tile.Padding = new System.Windows.Forms.Padding(0);
 					this.DefineTileSpans(tile, exampleNode);
 					tile.ExampleTitle = tile.ExampleInfo.ExampleTitle = exampleNode.Attributes["text"].Value;
-					tile.ControlTitle = this.GetControlName(exampleNode).ToUpper();
+					tile.ControlTitle = (controlName ?? string.Empty).ToUpper();
 					tile.ExampleInfo.ExampleTypeName = exampleNode.Attributes["path"].Value;
 					if (exampleNode.Attributes["CodeFilesPath"] != null)
 					{
@@ -665,6 +664,7 @@ namespace Telerik.QuickStart.WinControls
 			if (!panoramaExamplesCache.ContainsKey(text) || panoramaExamplesCache[text].Count == 0)
 			{
 				panoramaExamplesCache[text] = new List<Telerik.WinControls.UI.LightVisualElement>();
+				this.group = null;
 				this.PopulatePanoramaExamplesCore(examples, false);
 			}
 
@@ -1099,7 +1099,7 @@ namespace Telerik.QuickStart.WinControls
 						string combinedPath = Path.Combine(Path.Combine(Application.StartupPath, Utils.WorkingPath), examplePath);
 						string filePath = Path.Combine(combinedPath, item2.InnerText + ".png");
 
-						if (filePath != null)
+						if (File.Exists(filePath))
 						{
 							Image image = Image.FromFile(filePath);
 

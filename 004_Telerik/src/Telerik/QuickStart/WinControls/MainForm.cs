@@ -42,6 +42,7 @@ namespace Telerik.QuickStart.WinControls
         public static readonly Font MediumFont = new Font("Segoe UI", 12);
         public static readonly Font NormalFont = new Font("Segoe UI", 10.5f);
         public static readonly Font SmallFont = new Font("Segoe UI", 9);
+        private static readonly Font GroupFont = new Font("Segoe UI", 15);
         public static readonly Font GlyphFont18 = new Font(ThemeResolutionService.GetCustomFont("TelerikWebUI"), 18);
         public static readonly Font GlyphFont24 = new Font(ThemeResolutionService.GetCustomFont("TelerikWebUI"), 24);
 
@@ -573,7 +574,7 @@ namespace Telerik.QuickStart.WinControls
             if (groupItem != null)
             {
                 groupItem.ToggleElement.Visibility = ElementVisibility.Hidden;
-                groupItem.Font = new Font("Segoe UI", 15);
+                groupItem.Font = GroupFont;
             }
         }
 

@@ -108,7 +108,8 @@ namespace Telerik.QuickStart.WinControls
 		{
 			using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
 				if (stream != null)
-					return new Bitmap(Image.FromStream(stream));
+					using (Image image = Image.FromStream(stream))
+						return new Bitmap(image);
 
 			return null;
 		}

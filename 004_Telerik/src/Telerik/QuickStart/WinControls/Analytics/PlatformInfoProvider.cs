@@ -162,7 +162,7 @@ namespace Telerik.QuickStart.WinControls.Analytics
 
             this.ScreenResolution = this.GetScreenResolution();
 
-            this.UserAgent = this.GetOperatingSystem();
+            this.UserAgent = this.GetUserAgent();
 
             this.UserLanguage = this.GetUserLanguage();
 
