@@ -265,8 +265,6 @@ public class JobTests
     public void ChannelWindowShowsLampsAndGraphAndClearsFaultsOnItsChannel()
     {
         Connect();
-        gui.Do(() => C<RadMenuItem>("radMenuItem2").ToolStripItem.PerformClick());
-        Connect();
         ClickAndLog("ch5_PPC", "CMD_5758_REG_WRITE 01 05 0C");
         Click("radButton6");
         RadFormPopup popup = gui.Do(() => gui.Get<Dictionary<CHANNEL_INDEX, Wrapper>>("channelMap")[CHANNEL_INDEX.ChannelIndex_5].form);

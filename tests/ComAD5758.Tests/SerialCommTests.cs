@@ -92,7 +92,7 @@ public class SerialCommTests : IDisposable
             client.OnDeviceConnected += name => events.Add("connected");
             client.OnCmdQueryReceiving += (s, e) => commands.Add(e.Response);
             Assert.True(client.OpenConnection());
-            Dispose();
+            Dispose(); // unplugged: socat and its links are gone
             string seen;
             Assert.True(events.TryTake(out seen, 5000));
             Assert.Equal("disconnected", seen);
