@@ -1,4 +1,4 @@
-// Example for the export library (006): it does the part of a grid exporter, writing a small grid
+// Example for the export library (src/Telerik.WinControls.Export): it does the part of a grid exporter, writing a small grid
 // of channel readings through each renderer into files:
 //   grid-workbook.xlsx, grid-workbook.csv, grid-workbook.pdf   (SpreadExportRenderer)
 //   grid-stream.xlsx, grid-stream.csv                          (SpreadStreamExportRenderer)
@@ -112,7 +112,7 @@ namespace ExportExample
             // A second sheet asked for under a name already taken is named Channels_2.
             renderer.AddWorksheet("Channels");
             renderer.CreateCellSelection(0, 0);
-            renderer.SetCellSelectionValue("Exported by the 006 example");
+            renderer.SetCellSelectionValue("Exported by the export example");
             using (Bitmap led = new Bitmap(24, 24))
             {
                 using (Graphics g = Graphics.FromImage(led))

@@ -1,4 +1,4 @@
-// Stand-in for the few WPF types (PresentationCore, which does not run under Mono) that 006 passes
+// Stand-in for the few WPF types (PresentationCore, which does not run under Mono) that the export library passes
 // to the document libraries: colours, font families, font styles and weights.
 namespace System.Windows.Media
 {

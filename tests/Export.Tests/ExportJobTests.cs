@@ -66,7 +66,7 @@ namespace Export.Tests
                 string text = string.Join(" ", pdf.GetPage(1).GetWords().Select(w => w.Text));
                 Assert.Contains("Mode: Voltage -10..10 V", text);
                 Assert.Contains("CH7 Voltage -10..10 V 5.000 2026-12-14 08:07 True", text);
-                Assert.Contains("Exported by the 006 example", string.Join(" ", pdf.GetPage(2).GetWords().Select(w => w.Text)));
+                Assert.Contains("Exported by the export example", string.Join(" ", pdf.GetPage(2).GetWords().Select(w => w.Text)));
             }
         }
 

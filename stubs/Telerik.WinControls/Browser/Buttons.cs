@@ -1,6 +1,6 @@
 // Stand-in for the UI control library's buttons, labels and menu items (not served by any
 // registry), extending the plain Windows Forms controls of Core/ with the members the example
-// browser (003/004) calls.
+// browser (Telerik.QuickStart.WinControls and its spy window) calls.
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,6 +1,6 @@
 // Stand-in for the UI control library's element tree (not served by any registry): light
 // elements that a RadControl lays out, paints and hit-tests itself. Only the members that the
-// example browser (003/004) calls.
+// example browser (Telerik.QuickStart.WinControls and its spy window) calls.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,5 @@
 // Stand-in for the UI control library's painted element (not served by any registry): fill,
-// border, image and text of one element. Only the members the example browser (003/004) calls.
+// border, image and text of one element. Only the members the example browser (Telerik.QuickStart.WinControls and its spy window) calls.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // Stand-in for the UI control library's panels, page view, forms and waiting bar (not served by
-// any registry), on plain Windows Forms. Only the members the example browser (003/004) calls.
+// any registry), on plain Windows Forms. Only the members the example browser (Telerik.QuickStart.WinControls and its spy window) calls.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,5 @@
 // Stand-in for the UI control library's control base, themes and helpers (not served by any
-// registry), on plain Windows Forms. Only the members the example browser (003/004) calls.
+// registry), on plain Windows Forms. Only the members the example browser (Telerik.QuickStart.WinControls and its spy window) calls.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // Stand-in for the export enums of the UI control library under the Telerik.WinControls namespaces (not served by any registry):
-// the values the export renderers of 006 read.
+// the values the export renderers (Telerik.WinControls.Export) read.
 namespace Telerik.WinControls.Export
 {
     /// <summary>Kind of a cell value. The workbook renderer reads String, Number, Date and Bool;

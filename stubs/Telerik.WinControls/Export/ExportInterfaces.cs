@@ -1,5 +1,5 @@
 // Stand-in for the export interfaces of the UI control library under the Telerik.WinControls namespaces (not served by any
-// registry): the members the export renderers of 006 implement, as a grid exporter calls them.
+// registry): the members the export renderers (Telerik.WinControls.Export) implement, as a grid exporter calls them.
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;

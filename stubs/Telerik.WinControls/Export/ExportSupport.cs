@@ -1,5 +1,5 @@
 // Stand-in for the UI control library under the Telerik.WinControls namespaces (not served by any registry): the enums, the
-// element property look-up and the image helper that the export renderers of 006 use.
+// element property look-up and the image helper that the export renderers (Telerik.WinControls.Export) use.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
