@@ -181,9 +181,7 @@ namespace Telerik.WinControls.Export
             b /= colors.Length;
 
             // Alpha of the inputs is ignored; the mix is always fully opaque.
-            Color result = Color.FromArgb(r, g, b);
-
-            return result;
+            return Color.FromArgb(r, g, b);
         }
 
         /// <summary>
@@ -228,9 +226,7 @@ namespace Telerik.WinControls.Export
 
                 // Casting truncates toward zero, and a percent outside 0..1 can push a channel
                 // below 0 or above 255, which makes Color.FromArgb throw.
-                Color temp = Color.FromArgb((int)r, (int)g, (int)b);
-
-                result = temp;
+                result = Color.FromArgb((int)r, (int)g, (int)b);
             }
             else
             {
@@ -255,9 +251,7 @@ namespace Telerik.WinControls.Export
                 g += colors[3].G * ((1 - gradientPercent2) / 2);
                 b += colors[3].B * ((1 - gradientPercent2) / 2);
 
-                Color temp = Color.FromArgb((int)r, (int)g, (int)b);
-
-                result = temp;
+                result = Color.FromArgb((int)r, (int)g, (int)b);
             }
 
             return result;

@@ -177,9 +177,7 @@ namespace Telerik.WinControls.Export
             }
             // The pages of every earlier row are counted, so rows may differ in length.
             int pageCountBackRows = this.pages.Take(row).Sum(r => r.Count);
-            int temp = pageCountBackRows + column + 1;
-
-            return temp;
+            return pageCountBackRows + column + 1;
         }
     }
 }

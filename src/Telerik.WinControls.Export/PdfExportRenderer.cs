@@ -82,8 +82,7 @@ namespace Telerik.WinControls.Export
             // returned editor is the current page's, so the two can differ when the current page
             // is not in the first column.
             this.editor = this.matrix[page.Row, 0].editor;
-            var editor = page.editor;
-            return editor;
+            return page.editor;
         }
 
         public virtual IPdfEditor GetDownPageEditor()
@@ -93,8 +92,7 @@ namespace Telerik.WinControls.Export
             // always starts at the left edge.
             page = this.matrix.GetDownPage(page.Row + 1, 0);
             this.editor = page.editor;
-            var editor = page.editor;
-            return editor;
+            return page.editor;
         }
 
         public virtual IPdfEditor GetRightPageEditor()
@@ -102,8 +100,7 @@ namespace Telerik.WinControls.Export
             // Moves one page right within the current matrix row.
             ExtendedPage page = this.matrix.GetRightPage(this.matrix.currentRow, this.matrix.currentColumn + 1);
             this.editor = page.editor;
-            var editor = page.editor;
-            return editor;
+            return page.editor;
         }
 
         public virtual void AddMatrixPagesLeftRight()

@@ -242,7 +242,6 @@ namespace Telerik.WinControls.Export
                 // new sheet is "Data_6". If only "Data" exists, it is "Data_2". Suffixes that are
                 // not integers, such as "Data_x", are ignored.
                 List<String> names = sheetNames.Where(sh => sh.StartsWith(startWith)).Select(sh => sh).ToList();
-                List<int> selectedIntegers = new List<int>(names.Count);
                 int number = 2;
 
                 foreach (var item in names)
