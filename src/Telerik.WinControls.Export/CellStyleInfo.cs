@@ -203,9 +203,9 @@ namespace Telerik.WinControls.Export
         private void StyleCellFromExcelCellStyle(Worksheet worksheet)
         {
             Telerik.Windows.Documents.Spreadsheet.PropertySystem.CellStyle excelCellStyle =
-                ((Sheet)worksheet).Workbook.Styles["Normal"];
+                worksheet.Workbook.Styles["Normal"];
 
-            DocumentTheme theme = ((Sheet)worksheet).Workbook.Theme;
+            DocumentTheme theme = worksheet.Workbook.Theme;
 
             // The theme is needed to resolve themable colours and fonts into concrete values
             // before converting them to WinForms types.

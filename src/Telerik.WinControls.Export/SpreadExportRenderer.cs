@@ -116,7 +116,7 @@ namespace Telerik.WinControls.Export
             IEnumerator<string> en = this.formatProvider.SupportedExtensions.GetEnumerator();
             // Only the first supported extension of the provider is returned.
             en.MoveNext();
-            return (en.Current as string).ToString();
+            return en.Current.ToString();
         }
 
         /// <summary>
