@@ -261,12 +261,12 @@ namespace Telerik.WinControls.Export
                 // OuterInnerBorders is treated like FourBorders: each side gets its own colour,
                 // always with a thin line.
                 case BorderBoxStyle.OuterInnerBorders:
-                    CellBorders borders2 = new CellBorders();
-                    borders2.Top = new CellBorder(CellBorderStyle.Thin, ExportUtils.ColorToThemableColor(borderTopColor));
-                    borders2.Bottom = new CellBorder(CellBorderStyle.Thin, ExportUtils.ColorToThemableColor(borderBottomColor));
-                    borders2.Right = new CellBorder(CellBorderStyle.Thin, ExportUtils.ColorToThemableColor(borderRightColor));
-                    borders2.Left = new CellBorder(CellBorderStyle.Thin, ExportUtils.ColorToThemableColor(borderLeftColor));
-                    this.Borders = borders2;
+                    CellBorders fourBorders = new CellBorders();
+                    fourBorders.Top = new CellBorder(CellBorderStyle.Thin, ExportUtils.ColorToThemableColor(borderTopColor));
+                    fourBorders.Bottom = new CellBorder(CellBorderStyle.Thin, ExportUtils.ColorToThemableColor(borderBottomColor));
+                    fourBorders.Right = new CellBorder(CellBorderStyle.Thin, ExportUtils.ColorToThemableColor(borderRightColor));
+                    fourBorders.Left = new CellBorder(CellBorderStyle.Thin, ExportUtils.ColorToThemableColor(borderLeftColor));
+                    this.Borders = fourBorders;
                     break;
             }
         }

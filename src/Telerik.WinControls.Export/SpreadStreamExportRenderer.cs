@@ -246,11 +246,11 @@ namespace Telerik.WinControls.Export
 
                 foreach (var item in names)
                 {
-                    int x;
+                    int suffix;
                     string value = item.Substring(startWith.Length);
-                    if (Int32.TryParse(value, out x))
+                    if (Int32.TryParse(value, out suffix))
                     {
-                        number = Math.Max(number, x + 1);
+                        number = Math.Max(number, suffix + 1);
                     }
                 }
 
