@@ -332,7 +332,7 @@ namespace ComAD5758
         /// </summary>
         public UInt16[] GetFWVersion()
         {
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
             byte[] q = new byte[200];
             UInt16[] _FwVersion = new UInt16[2];
 
@@ -340,11 +340,11 @@ namespace ComAD5758
 
             try
             {
-                q = SendQuery(Cmd.GlueCmd.CMD_GET_BOARD_INFO, cmd, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_GET_BOARD_INFO, cmd, out shortanswer);
                 _FwVersion[0] = (UInt16)(q[1] << 8 | (q[0]));
                 _FwVersion[1] = (UInt16)(q[3] << 8 | (q[2]));
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command GetFWVersion, NACK received");
             }
 
@@ -519,7 +519,7 @@ namespace ComAD5758
             Cmd pCmd = new Cmd();
 
             byte[] command = new byte[Cmd.SizeOfPack];
-            UInt16 idFw = 5982;
+            UInt16 shortanswer = 5982;
 
             byte[] q = new byte[200];
             byte[] data = new byte[3];
@@ -542,9 +542,9 @@ namespace ComAD5758
                 data[1] = dutAddr;
                 data[2] = regAddress;
 
-                q = SendQuery(Cmd.GlueCmd.CMD_5758_REG_READ, data, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_5758_REG_READ, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command ReadRegister, NACK received");
 
             }
@@ -572,7 +572,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
             UInt16[] result = new UInt16[28];
 
             byte[] data = new byte[3];
@@ -588,9 +588,9 @@ namespace ComAD5758
                 data[1] = dutAddr;
 
                 byte[] q = new byte[200];
-                q = SendQuery(Cmd.GlueCmd.CMD_5758_REGISTERS_READBACK, data, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_5758_REGISTERS_READBACK, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command ReadRegister, NACK received");
 
                 int j = 0;
@@ -631,7 +631,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
 
             byte[] q = new byte[5];
             byte[] data = new byte[5];
@@ -657,9 +657,9 @@ namespace ComAD5758
 
                 byte[] r = new byte[200];
 
-                SendQuery(Cmd.GlueCmd.CMD_5758_REG_WRITE, data, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_5758_REG_WRITE, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command WriteRegister, NACK received");
             }
 
@@ -679,7 +679,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
 
             byte[] q = new byte[2];
             byte[] data = new byte[2];
@@ -696,9 +696,9 @@ namespace ComAD5758
 
                 byte[] r = new byte[200];
 
-                SendQuery(Cmd.GlueCmd.CMD_5758_CLEAR_FAULTS, data, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_5758_CLEAR_FAULTS, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command ClearFaults, NACK received");
             }
 
@@ -720,7 +720,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
 
             byte[] data = new byte[2];
 
@@ -737,9 +737,9 @@ namespace ComAD5758
                     throw new ApplicationException("Wrong argument, DUT address should be in 0 .. 3 range");
                 }
 
-                q = SendQuery(Cmd.GlueCmd.CMD_5758_STAUS_READ, data, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_5758_STAUS_READ, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command ReadStatusRegister, NACK received");
             }
 
@@ -767,7 +767,7 @@ namespace ComAD5758
 
                 byte[] command = new byte[Cmd.SizeOfPack];
 
-                ushort idFw = 5982;
+                ushort shortanswer = 5982;
 
                 byte[] data = new byte[4];
 
@@ -783,9 +783,9 @@ namespace ComAD5758
 
                 byte[] q = new byte[200];
 
-                SendQuery(Cmd.GlueCmd.CMD_5758_SET_PPC, data, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_5758_SET_PPC, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException(" NACK received");
 
             }
@@ -807,7 +807,7 @@ namespace ComAD5758
 
                 byte[] command = new byte[Cmd.SizeOfPack];
 
-                ushort idFw = 5982;
+                ushort shortanswer = 5982;
 
                 byte[] data = new byte[4];
 
@@ -823,9 +823,9 @@ namespace ComAD5758
 
                 byte[] q = new byte[200];
 
-                SendQuery(Cmd.GlueCmd.CMD_5758_SET_OUTPUT, data, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_5758_SET_OUTPUT, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException(" NACK received");
 
             }
@@ -845,15 +845,15 @@ namespace ComAD5758
                     Cmd pCmd = new Cmd();
 
                     byte[] command = new byte[Cmd.SizeOfPack];
-                    ushort idFw = 5982;
+                    ushort shortanswer = 5982;
 
                      byte[] data = new byte[4];
 
                     byte[] q = new byte[200];
 
-                SendQuery(Cmd.GlueCmd.CMD_5758_HW_RESET, data, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_5758_HW_RESET, data, out shortanswer);
 
-                    if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                    if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                         throw new ApplicationException("NACK received");
                   }
                   catch (Exception ex)
@@ -868,7 +868,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
 
             byte[] data = new byte[2];
 
@@ -884,9 +884,9 @@ namespace ComAD5758
 
                 byte[] q = new byte[200];
 
-                q = SendQuery(Cmd.GlueCmd.CMD_5758_HWRES_READBACK, data, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_5758_HWRES_READBACK, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command HWResRegReadBack, NACK received");
 
             }
@@ -906,7 +906,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
 
             byte[] q = new byte[5];
             byte[] data = new byte[5];
@@ -931,9 +931,9 @@ namespace ComAD5758
 
                 byte[] r = new byte[200];
 
-                SendQuery(Cmd.GlueCmd.CMD_5758_HWRES_WRITEBACK, data, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_5758_HWRES_WRITEBACK, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command HWResRegWriteFW, NACK received");
             }
 
@@ -955,7 +955,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
 
             byte[] data = new byte[6];
             if (flashAddress > MAX_SPIFLASH_ADDR)
@@ -974,9 +974,9 @@ namespace ComAD5758
                 data[4] = (byte)flashAddress;
                 data[5] = (byte)nbBytes;
 
-                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_READ, data, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_READ, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command ReadFlash, NACK received");
 
             }
@@ -1000,7 +1000,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
 
             // This is sized before the limit check runs, so a count of up to 255 allocates up to
             // 261 bytes before being rejected.
@@ -1030,9 +1030,9 @@ namespace ComAD5758
 
                 byte[] q = new byte[200];
 
-                SendQuery(Cmd.GlueCmd.CMD_FLASH_WRITE, data, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_FLASH_WRITE, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command WriteToFlash, NACK received");
 
             }
@@ -1045,7 +1045,7 @@ namespace ComAD5758
 
         public void StoreConfigInFlash()
         {
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
             byte[] q = new byte[2];
             UInt16[] _FwVersion = new UInt16[2];
 
@@ -1053,9 +1053,9 @@ namespace ComAD5758
 
             try
             {
-                q = SendQuery(Cmd.GlueCmd.CMD_STORE_CFG_TO_FLASH, cmd, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_STORE_CFG_TO_FLASH, cmd, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command StoreConfigInFlash, NACK received");
             }
 
@@ -1072,7 +1072,7 @@ namespace ComAD5758
         /// </summary>
         public void EraseFlashBlock(byte flashBlock)
         {
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
             byte[] q = new byte[2];
 
             byte[] cmd = new byte[2];
@@ -1081,9 +1081,9 @@ namespace ComAD5758
 
             try
             {
-                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_ERASE_64K, cmd, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_ERASE_64K, cmd, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command EraseFlashBlock, NACK received");
             }
 
@@ -1097,7 +1097,7 @@ namespace ComAD5758
 
         public void EraseResultsFlash()
         {
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
             byte[] q = new byte[2];
             UInt16[] _FwVersion = new UInt16[2];
 
@@ -1106,9 +1106,9 @@ namespace ComAD5758
 
             try
             {
-                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_ERASE_DATA, cmd, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_ERASE_DATA, cmd, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command EraseResultsFlash, NACK received");
             }
 
@@ -1122,7 +1122,7 @@ namespace ComAD5758
 
         public void EraseFaultFlash()
         {
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
             byte[] q = new byte[2];
             UInt16[] _FwVersion = new UInt16[2];
 
@@ -1132,9 +1132,9 @@ namespace ComAD5758
 
             try
             {
-                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_ERASE_FAULT, cmd, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_ERASE_FAULT, cmd, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command EraseFaultFlash, NACK received");
             }
 
@@ -1146,7 +1146,7 @@ namespace ComAD5758
 
         public void EraseConfigFlash()
         {
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
             byte[] q = new byte[2];
             UInt16[] _FwVersion = new UInt16[2];
 
@@ -1155,9 +1155,9 @@ namespace ComAD5758
 
             try
             {
-                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_ERASE_CONFIG, cmd, out idFw);
+                q = SendQuery(Cmd.GlueCmd.CMD_FLASH_ERASE_CONFIG, cmd, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command EraseConfigFlash, NACK received");
             }
 
@@ -1454,7 +1454,7 @@ namespace ComAD5758
         /// </summary>
         public void initDUT(byte dutAddr, UInt16 _dacOutputValue)
         {
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
             byte[] q = new byte[200];
 
             byte[] cmd = new byte[4];
@@ -1466,9 +1466,9 @@ namespace ComAD5758
             
             try
             {
-                SendQuery(Cmd.GlueCmd.CMD_5758_INIT, cmd, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_5758_INIT, cmd, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command initDUT, NACK received");
             }
 
@@ -1488,7 +1488,7 @@ namespace ComAD5758
 
             byte[] command = new byte[Cmd.SizeOfPack];
 
-            ushort idFw = 5982;
+            ushort shortanswer = 5982;
 
             byte[] q = new byte[5];
             byte[] data = new byte[5];
@@ -1512,9 +1512,9 @@ namespace ComAD5758
 
                 byte[] r = new byte[200];
 
-                SendQuery(Cmd.GlueCmd.CMD_5758_STRUCT_WRITE, data, out idFw);
+                SendQuery(Cmd.GlueCmd.CMD_5758_STRUCT_WRITE, data, out shortanswer);
 
-                if (idFw != (ushort)Cmd.ReponseCmd.RSP_ACK)
+                if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command StructWrite, NACK received");
             }
 
