@@ -42,12 +42,12 @@ namespace ComAD5758
         /// </summary>
         private uint MAX_SPIFLASH_ADDR = 0xffffff;
         //---------------...Zone In The SPI Flash Memory Limits---------------
-        private uint LOG_FAULT_LENGTH = 0xff0000;
+        private uint LOG_FAULT_ADDR = 0xff0000;
         /// <summary>
         /// Flash offset of the converter data log. Its first 4 bytes hold the big-endian byte
         /// count, and records start 4 bytes in.
         /// </summary>
-        private uint LOG_DATA_LENGTH = 0;
+        private uint LOG_DATA_ADDR = 0;
 
         /// <summary>
         /// instance of data structure that contains all register names and values
@@ -204,19 +204,19 @@ namespace ComAD5758
                 byte[] _receiveData = new byte[e.Response.Length];
                 Buffer.BlockCopy(e.Response, 0, _receiveData, 0, e.Response.Length);
 
-                byte[] c = new byte[e.Response.Length];
+                byte[] payload = new byte[e.Response.Length];
                 ushort shortanswer = 0;
 
                 Cmd pCmd = new Cmd();
                 // unpackFromRx returns null when it rejects the frame. In that case nothing is
                 // queued and no event is raised.
-                c = pCmd.unpackFromRx(_receiveData, out shortanswer);
+                payload = pCmd.unpackFromRx(_receiveData, out shortanswer);
 
-                if (c != null)
+                if (payload != null)
                 {
                     if (shortanswer == (ushort)Cmd.ReponseCmd.RSP_AD5758_STREAM)
                     {
-                        streamAd5758Queue.Enqueue(c);
+                        streamAd5758Queue.Enqueue(payload);
                         OnAD5758SerialStreamReceiving(streamAd5758Queue);
                     }
                 }
@@ -372,16 +372,12 @@ namespace ComAD5758
             if (flash_uart > 1)
                 throw new ApplicationException("Wrong argument, 0 for Uart 1 for Flash");
 
-            UInt16 LowByte = (UInt16)(loopPeriod);
-
             // The payload is a 2 byte, then the period big-endian, then the node, then the target.
             // For example, a period of 500 is sent as 01 F4.
             b[0] = 2;
-            b[1] = (byte)(LowByte >> 8);
-            b[2] = (byte)(LowByte);
-
-            byte HightByte = nodeADC;
-            b[3] = HightByte;
+            b[1] = (byte)(loopPeriod >> 8);
+            b[2] = (byte)(loopPeriod);
+            b[3] = nodeADC;
 
             if (flash_uart == 1)
             {
@@ -1177,7 +1173,7 @@ namespace ComAD5758
             int k = 0;
             try
             {
-                flashExist = ReadFromFlash(LOG_DATA_LENGTH, 4);
+                flashExist = ReadFromFlash(LOG_DATA_ADDR, 4);
 
                 // The stored length is big-endian. For example, header bytes 00 00 00 15 mean 21
                 // bytes.
@@ -1190,7 +1186,7 @@ namespace ComAD5758
                 UInt32 rest = ((UInt32)size % 8);
 
 
-                UInt32 address = LOG_DATA_LENGTH + 4;
+                UInt32 address = LOG_DATA_ADDR + 4;
 
                 byte[] tempBuf = new byte[8];
                 if (Time > 0)
@@ -1271,7 +1267,7 @@ namespace ComAD5758
             int k = 0;
             try
             {
-                flashExist = ReadFromFlash(LOG_FAULT_LENGTH, 4);
+                flashExist = ReadFromFlash(LOG_FAULT_ADDR, 4);
 
                 Int32 size = ((Int32)flashExist[0] << 24 | (Int32)flashExist[1] << 16 | (Int32)flashExist[2] << 8 | (Int32)flashExist[3]);
                 byte[] bufOut = new byte[size];
@@ -1281,7 +1277,7 @@ namespace ComAD5758
                 UInt32 rest = ((UInt32)size % 16);
 
 
-                UInt32 address = LOG_FAULT_LENGTH + 16;
+                UInt32 address = LOG_FAULT_ADDR + 16;
                 
                 byte[] tempBuf = new byte[16];
 
@@ -1394,11 +1390,11 @@ namespace ComAD5758
                                                   RegAddr = (byte)Convert.ToInt32(reg.Element("address").Value, 16),
                                                   RegVal = (UInt16)Convert.ToInt32((reg.Element("value").Value), 16)
                                               };
-                List<Regdat> yourList = regList.ToList();
+                List<Regdat> registers = regList.ToList();
 
                 for (int i = 0; i < regList.Count<Regdat>(); i++)
                 {
-                    ReisterMap.Reg.Add(new Regdat {Name = (String)yourList[i].Name, RegAddr = (byte)(yourList[i].RegAddr), RegVal = (UInt16)(yourList[i].RegVal) });
+                    ReisterMap.Reg.Add(new Regdat {Name = registers[i].Name, RegAddr = registers[i].RegAddr, RegVal = registers[i].RegVal });
                 }
 
             }
@@ -1428,12 +1424,12 @@ namespace ComAD5758
                                                   RegAddr = (byte)Convert.ToInt32(reg.Element("address").Value,16),
                                                   RegVal = (UInt16)Convert.ToInt32((reg.Element("value").Value), 16)
                                               };
-                List<Regdat> yourList = regList.ToList();
+                List<Regdat> registers = regList.ToList();
 
                 for (int i = 0; i < regList.Count<Regdat>(); i++)
                 {
 
-                    StructWrite(devAddr, (byte)(yourList[i].RegAddr), (UInt16)(yourList[i].RegVal));
+                    StructWrite(devAddr, registers[i].RegAddr, registers[i].RegVal);
                 }
 
                 initDUT(devAddr, dacOutputValue);
