@@ -648,8 +648,8 @@ namespace ComAD5758
                 data[1] = dutAddr;
                 data[2] = regAddress;
 
-                data[3] = (byte)((UInt16)regData >> 8);
-                data[4] = (byte)((UInt16)regData & (UInt16)0x00FF);
+                data[3] = (byte)(regData >> 8);
+                data[4] = (byte)(regData & 0x00FF);
 
                 byte[] r = new byte[200];
 
@@ -721,7 +721,7 @@ namespace ComAD5758
             byte[] data = new byte[2];
 
             // This command starts its payload with 0, not 1.
-            data[0] = (byte)(0);
+            data[0] = 0;
             data[1] = dutAddr;
 
             byte[] q = new byte[200];
@@ -772,10 +772,10 @@ namespace ComAD5758
                     throw new ApplicationException("Wrong argument, DUT address should be 0 .. 3 range");
                 }
 
-                data[0] = (byte)(0);
+                data[0] = 0;
                 data[1] = dutAddr;
-                data[2] = (byte)((UInt16)ppcCode >> 8);
-                data[3] = (byte)((UInt16)ppcCode);
+                data[2] = (byte)(ppcCode >> 8);
+                data[3] = (byte)ppcCode;
 
                 byte[] q = new byte[200];
 
@@ -812,10 +812,10 @@ namespace ComAD5758
                     throw new ApplicationException("Wrong argument, DUT address should be 0 .. 3 range");
                 }
 
-                data[0] = (byte)(0);
+                data[0] = 0;
                 data[1] = dutAddr;
-                data[2] = (byte)((UInt16)dacCode >> 8);
-                data[3] = (byte)((UInt16)dacCode);
+                data[2] = (byte)(dacCode >> 8);
+                data[3] = (byte)dacCode;
 
                 byte[] q = new byte[200];
 
@@ -921,8 +921,8 @@ namespace ComAD5758
                 data[1] = dutAddr;
                 data[2] = regAddress;
 
-                data[3] = (byte)((UInt16)regData >> 8);
-                data[4] = (byte)((UInt16)regData);
+                data[3] = (byte)(regData >> 8);
+                data[4] = (byte)regData;
 
 
                 byte[] r = new byte[200];
@@ -964,11 +964,11 @@ namespace ComAD5758
             {
 
                 data[0] = 1;
-                data[1] = (byte)((UInt32)flashAddress >> 24);
-                data[2] = (byte)((UInt32)flashAddress >> 16);
-                data[3] = (byte)((UInt32)flashAddress >> 8);
+                data[1] = (byte)(flashAddress >> 24);
+                data[2] = (byte)(flashAddress >> 16);
+                data[3] = (byte)(flashAddress >> 8);
                 data[4] = (byte)flashAddress;
-                data[5] = (byte)nbBytes;
+                data[5] = nbBytes;
 
                 q = SendQuery(Cmd.GlueCmd.CMD_FLASH_READ, data, out shortanswer);
 
@@ -1014,11 +1014,11 @@ namespace ComAD5758
             try
             {
                 data[0] = 1;
-                data[1] = (byte)((UInt32)flashAddress >> 24);
-                data[2] = (byte)((UInt32)flashAddress >> 16);
-                data[3] = (byte)((UInt32)flashAddress >> 8);
+                data[1] = (byte)(flashAddress >> 24);
+                data[2] = (byte)(flashAddress >> 16);
+                data[3] = (byte)(flashAddress >> 8);
                 data[4] = (byte)flashAddress;
-                data[5] = (byte)nbBytes;
+                data[5] = nbBytes;
 
                 // dataBuffer must hold at least nbBytes bytes, or BlockCopy throws, and the error
                 // is rethrown as a NACK message.
@@ -1073,7 +1073,7 @@ namespace ComAD5758
 
             byte[] cmd = new byte[2];
             cmd[0] = 1;
-            cmd[1] = (byte)flashBlock;
+            cmd[1] = flashBlock;
 
             try
             {
@@ -1177,7 +1177,7 @@ namespace ComAD5758
 
                 // The stored length is big-endian. For example, header bytes 00 00 00 15 mean 21
                 // bytes.
-                Int32 size = ((Int32)flashExist[0] << 24 | (Int32)flashExist[1] << 16 | (Int32)flashExist[2] << 8 | (Int32)flashExist[3]);
+                Int32 size = (flashExist[0] << 24 | flashExist[1] << 16 | flashExist[2] << 8 | flashExist[3]);
                 byte[] bufOut = new byte[size];
 
                 // The data is read in 8-byte chunks and then one short remainder. For example, 21
@@ -1240,7 +1240,7 @@ namespace ComAD5758
                 for (int i = 0; i < (bufOut.Length - 1); i += 2)
                 {
        
-                    value = (UInt16)((UInt16)bufOut[i] << 8 | bufOut[i + 1]);
+                    value = (UInt16)(bufOut[i] << 8 | bufOut[i + 1]);
                     createText1 += string.Join("\t", value);
                     createText1 += Environment.NewLine;
                 
@@ -1269,7 +1269,7 @@ namespace ComAD5758
             {
                 flashExist = ReadFromFlash(LOG_FAULT_ADDR, 4);
 
-                Int32 size = ((Int32)flashExist[0] << 24 | (Int32)flashExist[1] << 16 | (Int32)flashExist[2] << 8 | (Int32)flashExist[3]);
+                Int32 size = (flashExist[0] << 24 | flashExist[1] << 16 | flashExist[2] << 8 | flashExist[3]);
                 byte[] bufOut = new byte[size];
 
                 // For example, a length of 40 means two reads of 16 and one read of 8.
@@ -1324,7 +1324,7 @@ namespace ComAD5758
                 for (int i = 0; i < (bufOut.Length - 1); i += 2)
                 {
                     
-                    value = (UInt16)((UInt16)bufOut[i] << 8 | bufOut[i + 1]);
+                    value = (UInt16)(bufOut[i] << 8 | bufOut[i + 1]);
                     createText1 += string.Join("\t", value);
                     createText1 += Environment.NewLine;
                 }
@@ -1503,8 +1503,8 @@ namespace ComAD5758
                 data[0] = 1;
                 data[1] = dutAddr;
                 data[2] = regAddress;
-                data[3] = (byte)((UInt16)regData >> 8);
-                data[4] = (byte)((UInt16)regData & (UInt16)0x00FF);
+                data[3] = (byte)(regData >> 8);
+                data[4] = (byte)(regData & 0x00FF);
 
                 byte[] r = new byte[200];
 

@@ -72,7 +72,7 @@ public class Cmd
 	/// 44 - 2 = 42, which is the full packet without the two CRC bytes.
 	/// </summary>
 	static public int 		SizeOfTxPack = SizeOfPack - 2;
-	byte StartOfPaket = (byte)0x7e;
+	byte StartOfPaket = 0x7e;
 	ushort CRC16CCITT_POLYNOMIAL_BE = 0x1021;
 	/// <summary>
 	/// MSB-first CRC-16. When numbits &gt; 0, one extra trailing byte is processed and only numbits
@@ -148,7 +148,7 @@ public class Cmd
 		{
 			packet[i++] = commandData[j];
 		}
-		if(commandData.Length > (SizeOfPack-2))
+		if(commandData.Length > SizeOfTxPack)
 		{
 			return false;
 		}
