@@ -95,8 +95,8 @@ namespace SerialComm
             _lastReceive = DateTime.MinValue;
         }
 
-        public SerialCommClient(string Port, string baudRate)
-            : this(Port)
+        public SerialCommClient(string port, string baudRate)
+            : this(port)
         {
             _baudRate = baudRate;
         }
@@ -146,7 +146,7 @@ namespace SerialComm
         /// listed again while flagged as disconnected, it opens the port again and reports a connect
         /// once that succeeded. The flag keeps each event from firing on every tick.
         /// </summary>
-        private void PortCheck(Object obj)
+        private void PortCheck(Object state)
         {
             try
             {
@@ -364,7 +364,7 @@ namespace SerialComm
                 {
                     byte[] cReceived = new byte[inQue];
                     int iReceived = 0;
-                    bool dataHandled = false;
+                    bool startFound = false;
                     // The port may be closed between BytesToRead and the read; the loop then ends.
                     try
                     {
@@ -387,12 +387,12 @@ namespace SerialComm
                         if (x == 0x7e)
                         {
                             indexFirstOccurance = count;
-                            dataHandled = true;
+                            startFound = true;
                             break;
                         }
                         count++;
                     }
-                    if (dataHandled)
+                    if (startFound)
                     {
                         // Bytes before the first 0x7e cannot belong to a frame and are discarded,
                         // so the buffer always starts at a start byte.
@@ -423,11 +423,11 @@ namespace SerialComm
                                 Buffer.BlockCopy(dataChunk, 0, cDataRes, 0, dataLength);
                                 // Byte 3 selects the event: 0xfd raises the stream event, 0xff the
                                 // command event, and any other value is dropped without an event.
-                                if (cDataRes[3] == (byte)0xfd) //StreamData
+                                if (cDataRes[3] == 0xfd) //StreamData
                                 {
                                     OnSerialStreamReceiving(cDataRes);
                                 }
-                                else if (dataChunk[3] == (byte)0xff) //CmdData
+                                else if (dataChunk[3] == 0xff) //CmdData
                                 {
                                     OnSerialCmdQueryReceiving(cDataRes);
                                 }
@@ -439,7 +439,7 @@ namespace SerialComm
                                 }
                             }
                         }
-                        dataHandled = false;
+                        startFound = false;
                     }
                 }
 
