@@ -363,7 +363,7 @@ namespace ComAD5758
         {
             Cmd pCmd = new Cmd();
             byte[] q = new byte[Cmd.SizeOfPack];
-            byte[] b = new byte[5];
+            byte[] data = new byte[5];
 
             if (loopPeriod > 1000)
                 throw new ApplicationException("Wrong argument, Loop period is up to 1000ms");
@@ -374,25 +374,25 @@ namespace ComAD5758
 
             // The payload is a 2 byte, then the period big-endian, then the node, then the target.
             // For example, a period of 500 is sent as 01 F4.
-            b[0] = 2;
-            b[1] = (byte)(loopPeriod >> 8);
-            b[2] = (byte)(loopPeriod);
-            b[3] = nodeADC;
+            data[0] = 2;
+            data[1] = (byte)(loopPeriod >> 8);
+            data[2] = (byte)(loopPeriod);
+            data[3] = nodeADC;
 
             if (flash_uart == 1)
             {
-                b[4] = 1;
+                data[4] = 1;
             }
             else if (flash_uart == 0)
             {
-                b[4] = 0;
+                data[4] = 0;
             }
 
             try
             {
                 ushort shortanswer = 0;
                 byte[] r = new byte[200];
-                r = SendQuery(Cmd.GlueCmd.CMD_5758_LOOP_CFG, b, out shortanswer);
+                r = SendQuery(Cmd.GlueCmd.CMD_5758_LOOP_CFG, data, out shortanswer);
 
                 if (shortanswer != (ushort)Cmd.ReponseCmd.RSP_ACK)
                     throw new ApplicationException("Command SetLoopConfig, NACK received");
@@ -1182,16 +1182,16 @@ namespace ComAD5758
 
                 // The data is read in 8-byte chunks and then one short remainder. For example, 21
                 // bytes means two reads of 8 and one read of 5.
-                UInt32 Time = ((UInt32)size / 8);
+                UInt32 chunks = ((UInt32)size / 8);
                 UInt32 rest = ((UInt32)size % 8);
 
 
                 UInt32 address = LOG_DATA_ADDR + 4;
 
                 byte[] tempBuf = new byte[8];
-                if (Time > 0)
+                if (chunks > 0)
                 {
-                    for (; Time > 0; Time--)
+                    for (; chunks > 0; chunks--)
                     {
                         Buffer.BlockCopy(ReadFromFlash(address, 8), 0, bufOut, k, 8);
                         k = k + 8;
@@ -1212,11 +1212,11 @@ namespace ComAD5758
                 // up from 0.
                 string path = MakeUniqueFileName(fileName);
 
-                FileInfo fi1 = new FileInfo(path);
+                FileInfo logFile = new FileInfo(path);
 
                 // Creates the AD5758_Log folder on the desktop if it is missing. It does nothing
                 // when the folder exists.
-                fi1.Directory.Create();
+                logFile.Directory.Create();
 
                 if (!File.Exists(path))
                 {
@@ -1273,7 +1273,7 @@ namespace ComAD5758
                 byte[] bufOut = new byte[size];
 
                 // For example, a length of 40 means two reads of 16 and one read of 8.
-                UInt32 Time = ((UInt32)size / 16);
+                UInt32 chunks = ((UInt32)size / 16);
                 UInt32 rest = ((UInt32)size % 16);
 
 
@@ -1281,9 +1281,9 @@ namespace ComAD5758
                 
                 byte[] tempBuf = new byte[16];
 
-                if (Time > 0)
+                if (chunks > 0)
                 {
-                    for (; Time > 0; Time--)
+                    for (; chunks > 0; chunks--)
                     {
                         Buffer.BlockCopy(ReadFromFlash(address, 16), 0, bufOut, k, 16);
                         k = k + 16;
@@ -1302,9 +1302,9 @@ namespace ComAD5758
 
                 string path = MakeUniqueFileName(fileName);
 
-                FileInfo fi1 = new FileInfo(path);
+                FileInfo logFile = new FileInfo(path);
 
-                fi1.Directory.Create();
+                logFile.Directory.Create();
 
                 if (!File.Exists(path))
                 {
