@@ -1231,7 +1231,7 @@ namespace ComAD5758
                 }
 
                 UInt16 value;
-                string createText1 = null;
+                string logLines = null;
 
                 
 
@@ -1241,12 +1241,12 @@ namespace ComAD5758
                 {
        
                     value = (UInt16)(bufOut[i] << 8 | bufOut[i + 1]);
-                    createText1 += string.Join("\t", value);
-                    createText1 += Environment.NewLine;
+                    logLines += string.Join("\t", value);
+                    logLines += Environment.NewLine;
                 
                 }
 
-                File.AppendAllText(path, createText1);
+                File.AppendAllText(path, logLines);
 
             }
             catch (Exception ex)
@@ -1319,17 +1319,17 @@ namespace ComAD5758
                 }
                 
                 UInt16 value;
-                string createText1 = null;
+                string logLines = null;
 
                 for (int i = 0; i < (bufOut.Length - 1); i += 2)
                 {
                     
                     value = (UInt16)(bufOut[i] << 8 | bufOut[i + 1]);
-                    createText1 += string.Join("\t", value);
-                    createText1 += Environment.NewLine;
+                    logLines += string.Join("\t", value);
+                    logLines += Environment.NewLine;
                 }
      
-                File.AppendAllText(path, createText1);
+                File.AppendAllText(path, logLines);
 
             }
             catch (Exception ex)
