@@ -22,8 +22,8 @@ namespace Telerik.QuickStart.WinControls
 
             // These code points only render correctly in the glyph font set above; they replace
             // the designer's arrow text.
-            this.navigateRightButton.Text = "\uE014";
-            this.navigateLeftButton.Text = "\uE016";
+            this.navigateRightButton.Text = MainForm.RightArrowSymbol;
+            this.navigateLeftButton.Text = MainForm.LeftArrowSymbol;
         }
 
         public void ApplyTheme(string themeName)

@@ -81,10 +81,10 @@ namespace Telerik.QuickStart.WinControls
             this.exampleNameLabel.Font = MainForm.MediumFont;
             this.exampleDescriptionLabel.Font = MainForm.SmallFont;
 
-            this.SetupSpecialButtonProperties(this.backButton, "\xE016");
-            this.SetupSpecialButtonProperties(this.previousExampleButton, "\xE016");
-            this.SetupSpecialButtonProperties(this.nextExampleButton, "\xE014");
-            this.SetupSpecialButtonProperties(this.optionsExpanderToggleButton, "\xE014");
+            this.SetupSpecialButtonProperties(this.backButton, MainForm.LeftArrowSymbol);
+            this.SetupSpecialButtonProperties(this.previousExampleButton, MainForm.LeftArrowSymbol);
+            this.SetupSpecialButtonProperties(this.nextExampleButton, MainForm.RightArrowSymbol);
+            this.SetupSpecialButtonProperties(this.optionsExpanderToggleButton, MainForm.RightArrowSymbol);
             // This replaces the 18-point glyph font just set, giving the back button a larger
             // glyph.
             this.backButton.ButtonElement.TextElement.Font = MainForm.GlyphFont24;
@@ -636,12 +636,12 @@ namespace Telerik.QuickStart.WinControls
 
             if (this.isNavigationExpanded)
             {
-                command = "\xE014";
+                command = MainForm.RightArrowSymbol;
                 width = TelerikDpiHelper.ScaleInt(SettingsExpandedWidth, form.RootElement.DpiScaleFactor);
             }
             else
             {
-                command = "\xE016";
+                command = MainForm.LeftArrowSymbol;
                 width = TelerikDpiHelper.ScaleInt(SettingsCollapsedWidth, form.RootElement.DpiScaleFactor);
             }
 

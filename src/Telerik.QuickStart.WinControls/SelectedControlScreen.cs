@@ -27,7 +27,7 @@ namespace Telerik.QuickStart.WinControls
 
             this.backButton.ForeColor = MainForm.AccentColor;
             // Shown as a glyph through GlyphFont24 rather than as a word.
-            this.backButton.Text = "\uE016";
+            this.backButton.Text = MainForm.LeftArrowSymbol;
             this.backButton.ButtonElement.TextElement.Font = MainForm.GlyphFont24;
         }
 
