@@ -248,8 +248,8 @@ namespace Telerik.QuickStart.WinControls
 
             // Only examples hosted inside the panel are checked for a restart. A launcher form, or
             // no example at all, switches theme directly.
-            bool isExampleLauncher = ((this.exampleInstance != null) && (!(this.exampleInstance is ExamplesLauncherForm)));
-            if(isExampleLauncher)
+            bool isHostedExample = ((this.exampleInstance != null) && (!(this.exampleInstance is ExamplesLauncherForm)));
+            if(isHostedExample)
             {
                 bool isDestTouchOrMaterial = this.IsMaterialOrTouchTheme(themeName);
                 bool isSrcTouchOrMaterial = this.IsMaterialOrTouchTheme(this.currentThemeName);
@@ -975,14 +975,14 @@ namespace Telerik.QuickStart.WinControls
         /// <summary>
         /// This method is to build the unique code viewer string that will be used as key in the code viewer dictionary.
         /// </summary>
-        /// <param name="cSharpOrVb">C# or VB</param>
-        /// <param name="filesName">File`s name</param>
+        /// <param name="exampleTypeName">The example's type name</param>
+        /// <param name="fileName">File`s name</param>
         /// <returns>Unique code viewer string generate</returns>
-        private string BuildCodeViewerCacheString(string cSharpOrVb, string filesName)
+        private string BuildCodeViewerCacheString(string exampleTypeName, string fileName)
         {
             StringBuilder stringBuilder = new StringBuilder();
-            stringBuilder.Append(cSharpOrVb);
-            stringBuilder.Append(filesName);
+            stringBuilder.Append(exampleTypeName);
+            stringBuilder.Append(fileName);
             return stringBuilder.ToString();
         }
 

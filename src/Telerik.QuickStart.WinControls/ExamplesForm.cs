@@ -813,8 +813,8 @@ namespace Telerik.QuickStart.WinControls
             Rectangle rect = child.Parent.ClientRectangle;
             Size childSize = child.Size;
             var left = (rect.Width - childSize.Width) / 2;
-            var right = (rect.Height - childSize.Height) / 2;
-            child.Location = new Point(left, right);
+            var top = (rect.Height - childSize.Height) / 2;
+            child.Location = new Point(left, top);
         }
 
         #region Component Designer generated code

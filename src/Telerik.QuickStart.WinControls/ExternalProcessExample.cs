@@ -44,7 +44,7 @@ namespace Telerik.QuickStart.WinControls
             }
             
             // This is plain concatenation, so the relative path must begin with a backslash.
-            string baseDir = Path.GetDirectoryName(Application.ExecutablePath) + exePath;
+            string exeFullPath = Path.GetDirectoryName(Application.ExecutablePath) + exePath;
             
 
             // Check for http://
@@ -57,28 +57,28 @@ namespace Telerik.QuickStart.WinControls
             {
                 // Running processes are matched by file name only, so any process with that name
                 // counts as the sample.
-                Process[] procListing = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(baseDir));
+                Process[] procListing = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(exeFullPath));
 
                 if (procListing.Length == 0)
                 {
                     // Check for execution
-                    if (File.Exists(baseDir))
+                    if (File.Exists(exeFullPath))
                     {
-                        ProcessStartInfo procInfo = new ProcessStartInfo(baseDir);
+                        ProcessStartInfo procInfo = new ProcessStartInfo(exeFullPath);
                         // Uses the executable's own folder so the sample can find files relative
                         // to it.
-                        procInfo.WorkingDirectory = Path.GetDirectoryName(baseDir);
+                        procInfo.WorkingDirectory = Path.GetDirectoryName(exeFullPath);
                         Process.Start(procInfo);
                     }
                     else
                     {
                         // Fallback: remove the inserted folder and try the path as given.
                         exePath = exePath.Replace("\\..\\..\\ExamplesProjects\\", "\\..\\..\\");
-                        baseDir = Path.GetDirectoryName(Application.ExecutablePath) + exePath;
-                        if (File.Exists(baseDir))
+                        exeFullPath = Path.GetDirectoryName(Application.ExecutablePath) + exePath;
+                        if (File.Exists(exeFullPath))
                         {
-                            ProcessStartInfo procInfo = new ProcessStartInfo(baseDir);
-                            procInfo.WorkingDirectory = Path.GetDirectoryName(baseDir);
+                            ProcessStartInfo procInfo = new ProcessStartInfo(exeFullPath);
+                            procInfo.WorkingDirectory = Path.GetDirectoryName(exeFullPath);
                             Process.Start(procInfo);
                         }
                         else

@@ -85,7 +85,7 @@ namespace Telerik.QuickStart.WinControls
             // If this is a local file
             else
             {
-                string baseDir = Path.GetDirectoryName(Application.ExecutablePath) + exePath;
+                string exeFullPath = Path.GetDirectoryName(Application.ExecutablePath) + exePath;
 
                 // Only paths containing "ERP" need the framework check. If the check fails,
                 // nothing starts.
@@ -99,17 +99,17 @@ namespace Telerik.QuickStart.WinControls
                     }
                 }
 
-                Process[] procListing = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(baseDir));	
+                Process[] procListing = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(exeFullPath));	
         
                 // Unlike ExternalProcessExample, this tries the path as given first and only then
                 // under ExamplesProjects.
                 if (procListing.Length == 0 || this.CanOpenMultipleInstances)
                 {
                     // Check for execution
-                    if (File.Exists(baseDir))
+                    if (File.Exists(exeFullPath))
                     {
-                        ProcessStartInfo procInfo = new ProcessStartInfo(baseDir);
-                        procInfo.WorkingDirectory = Path.GetDirectoryName(baseDir);
+                        ProcessStartInfo procInfo = new ProcessStartInfo(exeFullPath);
+                        procInfo.WorkingDirectory = Path.GetDirectoryName(exeFullPath);
                         procInfo.Arguments = this.GetExternalProcessArguments(exePath);
 
                         // Diagram samples run through the shell, with the Bin40 folder four levels
@@ -117,7 +117,7 @@ namespace Telerik.QuickStart.WinControls
                         // the ".." parts.
                         if (exePath.Contains("Diagram"))
                         {
-                            string binFolder = Path.Combine(Path.GetDirectoryName(baseDir), @"..\..\..\..\Bin40");
+                            string binFolder = Path.Combine(Path.GetDirectoryName(exeFullPath), @"..\..\..\..\Bin40");
                             procInfo.UseShellExecute = true;
                             procInfo.WorkingDirectory = Path.GetFullPath(binFolder);
                         }
@@ -134,16 +134,16 @@ namespace Telerik.QuickStart.WinControls
                             exePath = exePath.Replace("\\..\\..\\", "\\..\\..\\ExamplesProjects\\");
                         }
 
-                        baseDir = Path.GetDirectoryName(Application.ExecutablePath) + exePath;
+                        exeFullPath = Path.GetDirectoryName(Application.ExecutablePath) + exePath;
 
                         // Check for execution
-                        if (File.Exists(baseDir))
+                        if (File.Exists(exeFullPath))
                         {
-                            ProcessStartInfo procInfo = new ProcessStartInfo(baseDir);
+                            ProcessStartInfo procInfo = new ProcessStartInfo(exeFullPath);
                             // Started directly rather than through the shell, unlike the first
                             // attempt.
                             procInfo.UseShellExecute = false;
-                            procInfo.WorkingDirectory = Path.GetDirectoryName(baseDir);
+                            procInfo.WorkingDirectory = Path.GetDirectoryName(exeFullPath);
                             procInfo.Arguments = this.GetExternalProcessArguments(exePath);
                             this.activeProcess = Process.Start(procInfo);
                             this.Close();

@@ -311,10 +311,10 @@ namespace Telerik.QuickStart.WinControls.Analytics
             catch (Exception)
             {
                 // This path runs only if the first native call throws.
-                ulong dblMemory = 0;
-                Telerik.WinControls.NativeMethods.GetTotalPhysicalMemory(ref dblMemory);
+                ulong memoryBytes = 0;
+                Telerik.WinControls.NativeMethods.GetTotalPhysicalMemory(ref memoryBytes);
                 // Divides by 1024 three times, truncating: 17179869184 gives 16.
-                return (long)dblMemory / 1024 / 1024 / 1024;
+                return (long)memoryBytes / 1024 / 1024 / 1024;
             }
         }
 
