@@ -938,19 +938,19 @@ namespace Telerik.QuickStart.WinControls
                     text = text.Replace("<BR>", Environment.NewLine);
 
                     StringBuilder stringBuilder = new StringBuilder();
-                    bool skipHurbs = false;
+                    bool insideTag = false;
 
                     foreach (char c in text)
                     {
                         if (c == '<')
                         {
-                            skipHurbs = true;
+                            insideTag = true;
                         }
                         else if (c == '>')
                         {
-                            skipHurbs = false;
+                            insideTag = false;
                         }
-                        else if (!skipHurbs)
+                        else if (!insideTag)
                         {
                             stringBuilder.Append(c);
                         }
@@ -1003,17 +1003,17 @@ namespace Telerik.QuickStart.WinControls
 
         private void LaunchThemeViewerToggleButton_Click(object sender, EventArgs e)
         {
-            string ThemeViewerATypeName = "Telerik.Examples.WinControls.Tools.ThemeViewer.Form1";
+            string themeViewerTypeName = "Telerik.Examples.WinControls.Tools.ThemeViewer.Form1";
 
-            // The viewer type is resolved by name from the entry assembly. If it is absent, tt is
+            // The viewer type is resolved by name from the entry assembly. If it is absent, it is
             // null and no form is created.
-            Type tt = Utils.EntryAssembly.GetType(ThemeViewerATypeName);
-            if (tt == null)
+            Type themeViewerType = Utils.EntryAssembly.GetType(themeViewerTypeName);
+            if (themeViewerType == null)
             {
                 return;
             }
 
-            Form themeViewerForm = Activator.CreateInstance(tt) as Form;
+            Form themeViewerForm = Activator.CreateInstance(themeViewerType) as Form;
             themeViewerForm.StartPosition = FormStartPosition.CenterScreen;
             themeViewerForm.Show(this);
         }
@@ -1067,19 +1067,19 @@ namespace Telerik.QuickStart.WinControls
                     text = text.Replace("<BR>", Environment.NewLine);
 
                     StringBuilder stringBuilder = new StringBuilder();
-                    bool skipHurbs = false;
+                    bool insideTag = false;
 
                     foreach (char c in text)
                     {
                         if (c == '<')
                         {
-                            skipHurbs = true;
+                            insideTag = true;
                         }
                         else if (c == '>')
                         {
-                            skipHurbs = false;
+                            insideTag = false;
                         }
-                        else if (!skipHurbs)
+                        else if (!insideTag)
                         {
                             stringBuilder.Append(c);
                         }

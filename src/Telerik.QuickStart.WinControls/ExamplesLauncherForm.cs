@@ -133,14 +133,14 @@ namespace Telerik.QuickStart.WinControls
             string[] names = this.GetType().FullName.Split('.');
             int count = names.Length;
 
-            Type t = null;
+            Type formType = null;
 
             // The example form shares this page's full name, with "LaunchForm" replaced by
             // "Form1". If no such type is in the entry assembly, the click does nothing.
             string formname = this.GetType().FullName.Replace("LaunchForm", "Form1");
-            t = Utils.EntryAssembly.GetType(formname);
+            formType = Utils.EntryAssembly.GetType(formname);
 
-            if (t == null)
+            if (formType == null)
             {
                 return;
             }
@@ -149,10 +149,10 @@ namespace Telerik.QuickStart.WinControls
             // single-instance guard below does not apply to them.
             if (names[count - 3] == "Diagram")
             {
-                ConstructorInfo info = t.GetConstructor(new Type[] { typeof(string) });
+                ConstructorInfo info = formType.GetConstructor(new Type[] { typeof(string) });
                 if (info != null)
                 {
-                    form = Activator.CreateInstance(t, CurrentThemeName) as Form;
+                    form = Activator.CreateInstance(formType, CurrentThemeName) as Form;
                 }
                 else
                 {
@@ -166,7 +166,7 @@ namespace Telerik.QuickStart.WinControls
                 {
                     return;
                 }
-                form = Activator.CreateInstance(t) as Form;
+                form = Activator.CreateInstance(formType) as Form;
                 // External process forms take the theme as a property. Other forms get it through
                 // ISupportThemeName when they implement it.
                 ExternalProcessForm epForm = form as ExternalProcessForm;

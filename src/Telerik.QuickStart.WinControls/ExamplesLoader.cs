@@ -771,18 +771,18 @@ namespace Telerik.QuickStart.WinControls
 					var isBeta = node.Attributes["beta"] != null && Convert.ToBoolean(node.Attributes["beta"].Value);
 					if (isNew || isUpdated || isBeta || isCtp)
 					{
-						int x = 255;
+						int alpha = 255;
 						Color color = MainForm.AccentColor;
 						if (tile.Items.Count > 0)
 						{
 							// Over images the title fill uses alpha 170 of 255, so the picture
 							// shows through. Without images the fill is opaque.
-							x = 170;
+							alpha = 170;
 						}
 
 						if (isNew || isUpdated)
 						{
-							tile.MainTitleElement.BackColor = Color.FromArgb(x, color);
+							tile.MainTitleElement.BackColor = Color.FromArgb(alpha, color);
 						}
 
 						// On tiles the badge order is new, updated, ctp, beta. List items use new,
@@ -1093,11 +1093,11 @@ namespace Telerik.QuickStart.WinControls
 					// Only the first child whose image loads is used, because the loop breaks
 					// after it. Any load failure is swallowed and leaves the item without an
 					// image.
-					foreach (XmlNode item2 in node)
+					foreach (XmlNode imageNode in node)
 					{
 						string examplePath = node.Attributes["path"].Value;
 						string combinedPath = Path.Combine(Path.Combine(Application.StartupPath, Utils.WorkingPath), examplePath);
-						string filePath = Path.Combine(combinedPath, item2.InnerText + ".png");
+						string filePath = Path.Combine(combinedPath, imageNode.InnerText + ".png");
 
 						if (File.Exists(filePath))
 						{
@@ -1117,7 +1117,7 @@ namespace Telerik.QuickStart.WinControls
 						}
 						else
 						{
-							System.Diagnostics.Debug.WriteLine("Missing image that however exist in the QuickStart file: " + item2.InnerText);
+							System.Diagnostics.Debug.WriteLine("Missing image that however exist in the QuickStart file: " + imageNode.InnerText);
 							continue;
 						}
 

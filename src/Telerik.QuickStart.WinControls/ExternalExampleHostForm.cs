@@ -138,7 +138,7 @@ namespace Telerik.QuickStart.WinControls
                 int nameCount = names.Length;
 
                 string entryPointName = GetEntryPointAsString();
-                Type t = null;
+                Type formType = null;
                 // Without an explicit entry point, the exported type whose simple name equals this
                 // host class's name is used.
                 if (string.IsNullOrEmpty(entryPointName))
@@ -148,7 +148,7 @@ namespace Telerik.QuickStart.WinControls
                         if (type.Name == names[nameCount - 1])
                         {
                             entryPointName = type.FullName;
-                            t = type;
+                            formType = type;
                             break;
                         }
                     }
@@ -163,13 +163,13 @@ namespace Telerik.QuickStart.WinControls
                     {
                         if (type.FullName == entryPointName)
                         {
-                            t = type;
+                            formType = type;
                             break;
                         }
                     }
 
                     Form newForm = null;
-                    this.ctor = t.GetConstructor(new Type[] { typeof(string) });
+                    this.ctor = formType.GetConstructor(new Type[] { typeof(string) });
 
                     // The string constructor is used only when there is both such a constructor
                     // and a non-empty ExampleName.
