@@ -410,8 +410,7 @@ namespace Telerik.QuickStart.WinControls
                 return file1.CompareTo(file2);
             });
 
-            string[] result = filteredFiles.ToArray();
-            return result;
+            return filteredFiles.ToArray();
         }
 
         /// <summary>
@@ -499,8 +498,7 @@ namespace Telerik.QuickStart.WinControls
 
         private string GetExamplePath(string exampleType)
         {
-            string examplePath = Path.Combine(Application.StartupPath, Utils.WorkingPath, exampleType);
-            return examplePath;
+            return Path.Combine(Application.StartupPath, Utils.WorkingPath, exampleType);
         }
 
         #endregion

@@ -477,7 +477,7 @@ namespace Telerik.QuickStart.WinControls
             ThemeResolutionService.ApplyThemeToControlTree(this.ScrollableArea.PanelContainer, this.GetExampleDefaultTheme());
             ThemeResolutionService.ApplyThemeToControlTree(this.SettingsPanel, Utils.ThemeName);
 
-            ((RadControl)this.ScrollableArea).ThemeName = Utils.ThemeName;
+            this.ScrollableArea.ThemeName = Utils.ThemeName;
             this.SettingsPanel.ThemeName = "Examples";
         }
 

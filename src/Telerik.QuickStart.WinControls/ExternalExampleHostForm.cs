@@ -256,14 +256,14 @@ namespace Telerik.QuickStart.WinControls
 
         private void ApplyThemeRecursively(Control.ControlCollection controls)
         {
-            foreach (var control in controls)
+            foreach (Control control in controls)
             {
                 RadControl radControl = control as RadControl;
                 if (radControl != null)
                 {
                     radControl.ThemeName = this.ThemeName;
                 }
-                this.ApplyThemeRecursively(((Control)control).Controls);
+                this.ApplyThemeRecursively(control.Controls);
             }
         }
     }

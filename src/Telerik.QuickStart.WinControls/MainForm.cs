@@ -399,7 +399,7 @@ namespace Telerik.QuickStart.WinControls
                     }
                     else if (!string.IsNullOrEmpty(exampleState.ExampleInfo.ExampleType))
                     {
-                        exampTypeStr = exampleState.ExampleInfo.ExampleType.ToUpper() + " |"; ;
+                        exampTypeStr = exampleState.ExampleInfo.ExampleType.ToUpper() + " |";
                     }
 
                     this.analyticsMonitor.TrackAtomicFeature("Navigation.Example: " + exampTypeStr);
@@ -433,7 +433,7 @@ namespace Telerik.QuickStart.WinControls
         {
             // If a suggestion is highlighted, Enter opens that example. Otherwise it runs a
             // keyword search on the typed text, which may be empty.
-            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return)
             {
                 if (this.searchTextBox.DropDownListElement.AutoCompleteSuggest.DropDownList.ListElement.SelectedItem != null)
                 {
@@ -750,9 +750,7 @@ namespace Telerik.QuickStart.WinControls
             get
             {
                 string appDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                string configPath = Path.Combine(appDataFolder, "Telerik\\WinForms\\Examples\\Analytics");
-
-                return configPath;
+                return Path.Combine(appDataFolder, "Telerik\\WinForms\\Examples\\Analytics");
             }
         }
 

@@ -24,7 +24,7 @@ namespace Telerik.QuickStart.WinControls
         {
             get
             {
-                return this.searchResultsPanorama as RadPanorama;
+                return this.searchResultsPanorama;
             }
         }
 

@@ -35,7 +35,7 @@ namespace Telerik.QuickStart.WinControls
         {
             get
             {
-                return this.radPanorama1 as RadPanorama;
+                return this.radPanorama1;
             }
         }
 

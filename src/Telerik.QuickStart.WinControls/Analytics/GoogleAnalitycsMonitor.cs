@@ -68,7 +68,7 @@ namespace Telerik.QuickStart.WinControls.Analytics
 
             // For example, "Grid.Sort" is sent with category "Grid", action "Sort event" and the
             // full name as its label.
-            IDictionary<string, string> dictionary = HitBuilder.CreateCustomEvent(category, eventAction + " event", feature.ToString(), 1L).Build();
+            IDictionary<string, string> dictionary = HitBuilder.CreateCustomEvent(category, eventAction + " event", feature, 1L).Build();
             this.tracker.Send(dictionary);
         }
 
@@ -92,7 +92,7 @@ namespace Telerik.QuickStart.WinControls.Analytics
                 featureTimings.Remove(eventAction);
             }
 
-            IDictionary<string, string> dictionary = HitBuilder.CreateCustomEvent(category, eventAction + " event.Cancelled", feature.ToString(), 1L).Build();
+            IDictionary<string, string> dictionary = HitBuilder.CreateCustomEvent(category, eventAction + " event.Cancelled", feature, 1L).Build();
             this.tracker.Send(dictionary);
         }
 
@@ -146,7 +146,7 @@ namespace Telerik.QuickStart.WinControls.Analytics
             string eventAction;
             this.SplitFeatureName(feature, out category, out eventAction);
 
-            IDictionary<string, string> dictionary = HitBuilder.CreateCustomEvent(category, eventAction + " event", feature.ToString(), value).Build();
+            IDictionary<string, string> dictionary = HitBuilder.CreateCustomEvent(category, eventAction + " event", feature, value).Build();
             this.tracker.Send(dictionary);
         }
 
