@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using RadControlSpy.Controls;
+using Telerik.WinControls.RadControlSpy.Controls;
 
 using Telerik.Examples.WinControls;
 using Telerik.QuickStart.WinControls.Properties;

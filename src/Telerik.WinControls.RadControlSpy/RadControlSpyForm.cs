@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RadControlSpy.Controls;
+using Telerik.WinControls.RadControlSpy.Controls;
 using Telerik.WinControls.UI;
 
 namespace Telerik.WinControls.RadControlSpy

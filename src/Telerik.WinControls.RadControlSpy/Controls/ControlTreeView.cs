@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Telerik.WinControls;
 
-namespace RadControlSpy.Controls
+namespace Telerik.WinControls.RadControlSpy.Controls
 {
     /// <summary>
     /// The spy window's tree: the picked control with the controls that contain it, and the
