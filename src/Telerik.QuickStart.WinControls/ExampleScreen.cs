@@ -792,13 +792,13 @@ namespace Telerik.QuickStart.WinControls
                 {
                     sourceFiles = this.exampleInfo.ExampleFilesVB;
                 }
-                string exampleInfoExampleType = this.exampleInfo.ExampleTypeName;
+                string exampleTypeName = this.exampleInfo.ExampleTypeName;
 
                 // With no files for the chosen language, the key falls back to the bare type name
                 // and any cached entry under it is removed.
                 if (sourceFiles.Length == 0)
                 {
-                    currentCodeViewCacheString = exampleInfoExampleType;
+                    currentCodeViewCacheString = exampleTypeName;
                     codeViewerCache.Remove(currentCodeViewCacheString);
                     this.fileWithPath = null;
                 }
@@ -808,7 +808,7 @@ namespace Telerik.QuickStart.WinControls
                     // separator. For type "A.B" and file "Demo.cs" the key is "A.BDemo.cs".
                     // codeFileMenuItem_Click builds the same form, so picking the first file from
                     // the menu reuses this entry.
-                    currentCodeViewCacheString = BuildCodeViewerCacheString(exampleInfoExampleType, sourceFiles[0]);
+                    currentCodeViewCacheString = BuildCodeViewerCacheString(exampleTypeName, sourceFiles[0]);
                     this.FillDropWithSourceFiles(sourceFiles, this.sourceFilesDropDownButton.Items);
                     this.LoadFileInCodeViewer(sourceFiles[0]);
                 }
@@ -816,7 +816,7 @@ namespace Telerik.QuickStart.WinControls
                 ITraceMonitor monitor = ApplicationStatesManager.Instance.MainForm.analyticsMonitor;
                 if (monitor != null)
                 {
-                    monitor.TrackAtomicFeature("Code.Open: " + exampleInfoExampleType + " " + (cSharp ? "CSharp" : "VB"));
+                    monitor.TrackAtomicFeature("Code.Open: " + exampleTypeName + " " + (cSharp ? "CSharp" : "VB"));
                 }
             }
         }
