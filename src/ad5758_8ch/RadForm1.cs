@@ -214,7 +214,7 @@ namespace ad5758_8ch
         private readonly AD5758Client
             ad5758 = new AD5758Client(); //Represents communication interface with firmware
 
-        private readonly ad5858channel ad5758Status = new ad5858channel();
+        private readonly ad5758channel ad5758Status = new ad5758channel();
 
         private ConcurrentQueue<byte[]> streamAd5758Queue = new ConcurrentQueue<byte[]>();
 

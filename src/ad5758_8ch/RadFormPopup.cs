@@ -15,7 +15,7 @@ namespace ad5758_8ch
 		/// The queue must be non-null. It is a ConcurrentQueue, so it can be filled from another
 		/// thread, while both timers tick on the UI thread.
 		/// </summary>
-		public RadFormPopup(ConcurrentQueue<ad5858channel> _q)
+		public RadFormPopup(ConcurrentQueue<ad5758channel> _q)
 		{
 			InitializeComponent();
 			timer1.Enabled = true;
@@ -1374,7 +1374,7 @@ namespace ad5758_8ch
 
 		private double timeValue = 0.1;
 
-		private ConcurrentQueue<ad5858channel> q;
+		private ConcurrentQueue<ad5758channel> q;
 
 		private int formIndex;
 
@@ -1387,7 +1387,7 @@ namespace ad5758_8ch
 		/// </summary>
 		private ushort loopPeriod = 100;
 
-		private ad5858channel ad5758Status = new ad5858channel();
+		private ad5758channel ad5758Status = new ad5758channel();
 
 		private ushort statusDigital;
 

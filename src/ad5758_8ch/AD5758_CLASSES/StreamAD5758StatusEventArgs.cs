@@ -9,14 +9,14 @@ namespace AD5758_CLASSES
     /// </summary>
     public class StreamAD5758StatusEventArgs : EventArgs
     {
-        private ConcurrentQueue<ad5858channel> _status;
+        private ConcurrentQueue<ad5758channel> _status;
 
-        public StreamAD5758StatusEventArgs(ConcurrentQueue<ad5858channel> status)
+        public StreamAD5758StatusEventArgs(ConcurrentQueue<ad5758channel> status)
         {
             _status = status;
         }
 
-        public ConcurrentQueue<ad5858channel> Response
+        public ConcurrentQueue<ad5758channel> Response
         {
             get { return _status; }
         }

@@ -22,9 +22,9 @@ namespace AD5758_CLASSES
 
     public class Wrapper
     {
-        public ConcurrentQueue<ad5858channel> statusDataQueue;
+        public ConcurrentQueue<ad5758channel> statusDataQueue;
         public RadFormPopup form;
-        public ad5858channel channel;
+        public ad5758channel channel;
 
         /// <summary>
         /// The queue is created before the popup so the popup is handed the same instance this
@@ -32,10 +32,10 @@ namespace AD5758_CLASSES
         /// </summary>
         public Wrapper(CHANNEL_INDEX index)
         {
-            statusDataQueue = new ConcurrentQueue<ad5858channel>();
+            statusDataQueue = new ConcurrentQueue<ad5758channel>();
             form = new RadFormPopup(statusDataQueue);
             form.updateIndex((int)index);
-            channel = new ad5858channel
+            channel = new ad5758channel
             {
                 Number = (int)index,
                 Enabled = false,

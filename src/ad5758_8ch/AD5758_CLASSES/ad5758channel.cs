@@ -11,11 +11,11 @@ namespace AD5758_CLASSES
    /// Holds one channel's settings and its latest fault flags; a new instance starts with every
    /// flag false.
    /// </summary>
-   public class ad5858channel
+   public class ad5758channel
     {
         public ad5758EFaults Faults = new ad5758EFaults();
 
-        public ad5858channel(){}
+        public ad5758channel(){}
         /// <summary>
         /// Being ushort, the output code is limited to 0 to 65535.
         /// </summary>
