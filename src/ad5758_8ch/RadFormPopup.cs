@@ -31,8 +31,7 @@ namespace ad5758_8ch
 		private void OnClearFaultClick(ushort formId, ushort digF, ushort anaF)
 		{
 			
-			bool flag = this.clearFaultEvent != null;
-			if (flag)
+			if (this.clearFaultEvent != null)
 			{
 				this.clearFaultEvent(new ushort[]
 				{
@@ -60,8 +59,7 @@ namespace ad5758_8ch
 		{
 			// At most one status is taken per call. On an empty queue nothing changes: the lamps,
 			// both masks and the temperature keep the last snapshot.
-			bool flag = this.q.TryDequeue(out this.ad5758Status);
-			if (flag)
+			if (this.q.TryDequeue(out this.ad5758Status))
 			{
 				this.statusDigital = 0;
 				this.statusAnalog = 0;
@@ -72,107 +70,93 @@ namespace ad5758_8ch
 				// 32768 >> num. CAL_MEM is 0x8000 and SPI_CRC_ERR, at num 15, is 0x0001. The plain
 				// "=" works only because the mask was just zeroed, so this flag must stay first.
 				this.ledBulbClaMem.Color = (this.ad5758Status.Faults.CAL_MEM ? Color.Red : Color.LightGreen);
-				bool cAL_MEM = this.ad5758Status.Faults.CAL_MEM;
-				if (cAL_MEM)
+				if (this.ad5758Status.Faults.CAL_MEM)
 				{
-					this.statusDigital = (ushort)(32768 >> (int)num);
+					this.statusDigital = (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbSlwBusy.Color = (this.ad5758Status.Faults.SLEW_BUSY ? Color.Red : Color.LightGreen);
-				bool sLEW_BUSY = this.ad5758Status.Faults.SLEW_BUSY;
-				if (sLEW_BUSY)
+				if (this.ad5758Status.Faults.SLEW_BUSY)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbResetOcc.Color = (this.ad5758Status.Faults.RESET_OCCURRED ? Color.Red : Color.LightGreen);
-				bool rESET_OCCURRED = this.ad5758Status.Faults.RESET_OCCURRED;
-				if (rESET_OCCURRED)
+				if (this.ad5758Status.Faults.RESET_OCCURRED)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbErr3Wi.Color = (this.ad5758Status.Faults.ERR_3WI ? Color.Red : Color.LightGreen);
-				bool eRR_3WI = this.ad5758Status.Faults.ERR_3WI;
-				if (eRR_3WI)
+				if (this.ad5758Status.Faults.ERR_3WI)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbWdtErr.Color = (this.ad5758Status.Faults.WDT_EARLY_ERR ? Color.Red : Color.LightGreen);
-				bool wDT_EARLY_ERR = this.ad5758Status.Faults.WDT_EARLY_ERR;
-				if (wDT_EARLY_ERR)
+				if (this.ad5758Status.Faults.WDT_EARLY_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				// Position 5 (0x0400) is skipped, so that bit is always 0. BKGND_CRC_ERR lands on
 				// 0x0200 and DAC_LATCH_MON on 0x0100.
 				num += 1;
 				num += 1;
 				this.ledBulbBkGndCrc.Color = (this.ad5758Status.Faults.BKGND_CRC_ERR ? Color.Red : Color.LightGreen);
-				bool bKGND_CRC_ERR = this.ad5758Status.Faults.BKGND_CRC_ERR;
-				if (bKGND_CRC_ERR)
+				if (this.ad5758Status.Faults.BKGND_CRC_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbDacLatch.Color = (this.ad5758Status.Faults.DAC_LATCH_MON ? Color.Red : Color.LightGreen);
-				bool dAC_LATCH_MON = this.ad5758Status.Faults.DAC_LATCH_MON;
-				if (dAC_LATCH_MON)
+				if (this.ad5758Status.Faults.DAC_LATCH_MON)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				// Position 8 (0x0080) is skipped in the same way, and INVERSE_DAC_CHECK_ERR takes
 				// 0x0040.
 				num += 1;
 				num += 1;
 				this.ledBulbInverseDac.Color = (this.ad5758Status.Faults.INVERSE_DAC_CHECK_ERR ? Color.Red : Color.LightGreen);
-				bool iNVERSE_DAC_CHECK_ERR = this.ad5758Status.Faults.INVERSE_DAC_CHECK_ERR;
-				if (iNVERSE_DAC_CHECK_ERR)
+				if (this.ad5758Status.Faults.INVERSE_DAC_CHECK_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbCalMemCrc.Color = (this.ad5758Status.Faults.CAL_MEM_CRC_ERR ? Color.Red : Color.LightGreen);
-				bool cAL_MEM_CRC_ERR = this.ad5758Status.Faults.CAL_MEM_CRC_ERR;
-				if (cAL_MEM_CRC_ERR)
+				if (this.ad5758Status.Faults.CAL_MEM_CRC_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbInvalidSpi.Color = (this.ad5758Status.Faults.INVALID_SPI_ACCESS_ERR ? Color.Red : Color.LightGreen);
-				bool iNVALID_SPI_ACCESS_ERR = this.ad5758Status.Faults.INVALID_SPI_ACCESS_ERR;
-				if (iNVALID_SPI_ACCESS_ERR)
+				if (this.ad5758Status.Faults.INVALID_SPI_ACCESS_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbCgfLock.Color = (this.ad5758Status.Faults.CFG_LOCK_CHECK_ERR ? Color.Red : Color.LightGreen);
-				bool cFG_LOCK_CHECK_ERR = this.ad5758Status.Faults.CFG_LOCK_CHECK_ERR;
-				if (cFG_LOCK_CHECK_ERR)
+				if (this.ad5758Status.Faults.CFG_LOCK_CHECK_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbSclkCount.Color = (this.ad5758Status.Faults.SCLK_COUNT_ERR ? Color.Red : Color.LightGreen);
-				bool sCLK_COUNT_ERR = this.ad5758Status.Faults.SCLK_COUNT_ERR;
-				if (sCLK_COUNT_ERR)
+				if (this.ad5758Status.Faults.SCLK_COUNT_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbSlipBit.Color = (this.ad5758Status.Faults.SLIPBIT_ERR ? Color.Red : Color.LightGreen);
-				bool sLIPBIT_ERR = this.ad5758Status.Faults.SLIPBIT_ERR;
-				if (sLIPBIT_ERR)
+				if (this.ad5758Status.Faults.SLIPBIT_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbSpiCrc.Color = (this.ad5758Status.Faults.SPI_CRC_ERR ? Color.Red : Color.LightGreen);
-				bool sPI_CRC_ERR = this.ad5758Status.Faults.SPI_CRC_ERR;
-				if (sPI_CRC_ERR)
+				if (this.ad5758Status.Faults.SPI_CRC_ERR)
 				{
-					this.statusDigital |= (ushort)(32768 >> (int)num);
+					this.statusDigital |= (ushort)(32768 >> num);
 				}
 				// The analog mask restarts at position 0 and steps by two up to IOUT_OC_ERR:
 				// VIOUT_OV_ERR is 0x2000, DCDC_P_SC_ERR 0x0800, DCDC_P_PWR_ERR 0x0200 and
@@ -181,96 +165,84 @@ namespace ad5758_8ch
 				num += 1;
 				num += 1;
 				this.ledBulbFaultProt.Color = (this.ad5758Status.Faults.VIOUT_OV_ERR ? Color.Red : Color.LightGreen);
-				bool vIOUT_OV_ERR = this.ad5758Status.Faults.VIOUT_OV_ERR;
-				if (vIOUT_OV_ERR)
+				if (this.ad5758Status.Faults.VIOUT_OV_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				num += 1;
 				this.ledBulbDcDCPSc.Color = (this.ad5758Status.Faults.DCDC_P_SC_ERR ? Color.Red : Color.LightGreen);
-				bool dCDC_P_SC_ERR = this.ad5758Status.Faults.DCDC_P_SC_ERR;
-				if (dCDC_P_SC_ERR)
+				if (this.ad5758Status.Faults.DCDC_P_SC_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				num += 1;
 				this.ledBulbDcDcPPwr.Color = (this.ad5758Status.Faults.DCDC_P_PWR_ERR ? Color.Red : Color.LightGreen);
-				bool dCDC_P_PWR_ERR = this.ad5758Status.Faults.DCDC_P_PWR_ERR;
-				if (dCDC_P_PWR_ERR)
+				if (this.ad5758Status.Faults.DCDC_P_PWR_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				num += 1;
 				this.ledBulbIoutOc.Color = (this.ad5758Status.Faults.IOUT_OC_ERR ? Color.Red : Color.LightGreen);
-				bool iOUT_OC_ERR = this.ad5758Status.Faults.IOUT_OC_ERR;
-				if (iOUT_OC_ERR)
+				if (this.ad5758Status.Faults.IOUT_OC_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbVoutSc.Color = (this.ad5758Status.Faults.VOUT_SC_ERR ? Color.Red : Color.LightGreen);
-				bool vOUT_SC_ERR = this.ad5758Status.Faults.VOUT_SC_ERR;
-				if (vOUT_SC_ERR)
+				if (this.ad5758Status.Faults.VOUT_SC_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbDcDCDieTemp.Color = (this.ad5758Status.Faults.DCDC_DIE_TEMP_ERR ? Color.Red : Color.LightGreen);
-				bool dCDC_DIE_TEMP_ERR = this.ad5758Status.Faults.DCDC_DIE_TEMP_ERR;
-				if (dCDC_DIE_TEMP_ERR)
+				if (this.ad5758Status.Faults.DCDC_DIE_TEMP_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
                }
 				num += 1;
 				this.ledBulbMainTimeTemp.Color = (this.ad5758Status.Faults.MAIN_DIE_TEMP_ERR ? Color.Red : Color.LightGreen);
-				bool mAIN_DIE_TEMP_ERR = this.ad5758Status.Faults.MAIN_DIE_TEMP_ERR;
-				if (mAIN_DIE_TEMP_ERR)
+				if (this.ad5758Status.Faults.MAIN_DIE_TEMP_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbRefOut.Color = (this.ad5758Status.Faults.REFOUT_ERR ? Color.Red : Color.LightGreen);
-				bool rEFOUT_ERR = this.ad5758Status.Faults.REFOUT_ERR;
-				if (rEFOUT_ERR)
+				if (this.ad5758Status.Faults.REFOUT_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbRefIn.Color = (this.ad5758Status.Faults.REFIN_ERR ? Color.Red : Color.LightGreen);
-				bool rEFIN_ERR = this.ad5758Status.Faults.REFIN_ERR;
-				if (rEFIN_ERR)
+				if (this.ad5758Status.Faults.REFIN_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbInAvcc.Color = (this.ad5758Status.Faults.INT_AVCC_ERR ? Color.Red : Color.LightGreen);
-				bool iNT_AVCC_ERR = this.ad5758Status.Faults.INT_AVCC_ERR;
-				if (iNT_AVCC_ERR)
+				if (this.ad5758Status.Faults.INT_AVCC_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num += 1;
 				this.ledBulbVldo.Color = (this.ad5758Status.Faults.REGOUT_ERR ? Color.Red : Color.LightGreen);
-				bool rEGOUT_ERR = this.ad5758Status.Faults.REGOUT_ERR;
-				if (rEGOUT_ERR)
+				if (this.ad5758Status.Faults.REGOUT_ERR)
 				{
-					this.statusAnalog |= (ushort)(32768 >> (int)num);
+					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num = 0;
                 // This is the only place tempTemperature changes. It stays 0.0 until the first
                 // status arrives, and timer1_Tick treats that value as "no sample yet".
-                this.tempTemperature = this.calcTemp((int)this.ad5758Status.TempHexValue);
+                this.tempTemperature = this.calcTemp(this.ad5758Status.TempHexValue);
 			}
 		}
 
 		private void updateData(double x, double y)
 		{
 			LineItem lineItem = this.zedGraphControl1.MasterPane.PaneList[0].CurveList[0] as LineItem;
-			bool flag = lineItem == null;
-			if (!flag)
+			if (lineItem != null)
 			{
 				lineItem.Line.Width = 1f;
 				IPointListEdit pointListEdit = lineItem.Points as IPointListEdit;
@@ -280,12 +252,12 @@ namespace ad5758_8ch
                 pointListEdit.Add(x, y);
 				// With no zoom the window width is timeValue * loopPeriod = 0.1 * 100 = 10.0.
 				// After a zoom it is the zoomed width.
-				this.Plotscale = ((this.ZoomedScale == 0.0) ? ((double)this.timeValue * this.loopPeriod) : this.ZoomedScale);
+				this.Plotscale = ((this.ZoomedScale == 0.0) ? (this.timeValue * this.loopPeriod) : this.ZoomedScale);
 				this.zedGraphControl1.MasterPane.PaneList[0].XAxis.Scale.Max = Math.Round(this.currentTick + 1.0, 1);
 				// For the first 10 units Min is Plotscale - Tick*Plotscale, which is 0 while Tick
 				// is 1, so the axis grows from 0. After that the window rolls: at currentTick 25.3
 				// with no zoom, Max is 26.3 and Min is 15.3.
-				this.zedGraphControl1.MasterPane.PaneList[0].XAxis.Scale.Min = ((this.currentTick < 10.0) ? Math.Round(this.Plotscale - (double)this.Tick * this.Plotscale, 1) : Math.Round(this.currentTick - (double)this.Tick * this.Plotscale, 1));
+				this.zedGraphControl1.MasterPane.PaneList[0].XAxis.Scale.Min = ((this.currentTick < 10.0) ? Math.Round(this.Plotscale - this.Tick * this.Plotscale, 1) : Math.Round(this.currentTick - this.Tick * this.Plotscale, 1));
 				this.zedGraphControl1.ScrollMinX = 0.0;
 				// Keeps the scroll range from 0 to the newest point so all retained data can be
 				// scrolled back to.
@@ -297,7 +269,7 @@ namespace ad5758_8ch
 		{
 			// Worked example: 2048 * 2.5 / 4096 = 1.25, and 1.25 * -153.5 + 307 = 115.125. An
 			// input of 0 gives 307.0, and higher readings give lower temperatures.
-			return (double)value * 2.5 / 4096.0 * -153.5 + 307.0;
+			return value * 2.5 / 4096.0 * -153.5 + 307.0;
 		}
 
 		private void RadFormPopup_FormClosing(object sender, FormClosingEventArgs e)
@@ -367,8 +339,7 @@ namespace ad5758_8ch
 			// Plotting is skipped before the first sample and while the scroll bar is being
 			// dragged. Readings skipped this way are dropped, and the time axis does not advance
 			// for them. The lamps still update.
-			bool flag = this.tempTemperature == 0.0 || this.zedGraphControl1.IsScrolling;
-			if (!flag)
+			if (this.tempTemperature != 0.0 && !this.zedGraphControl1.IsScrolling)
 			{
 				this.updateData(this.currentTick, this.tempTemperature);
 			}
@@ -378,8 +349,7 @@ namespace ad5758_8ch
 		{
 			// This handler only redraws; timer1 keeps collecting data while the graph is paused.
 			// The flag also blocks redraws if TimerEnable restarts this timer during a pause.
-			bool flag = !this.PauseGraph;
-			if (flag)
+			if (!this.PauseGraph)
 			{
 				this.zedGraphControl1.AxisChange();
 				this.zedGraphControl1.Refresh();
@@ -388,8 +358,7 @@ namespace ad5758_8ch
 
 		private void radPanel1_MouseClick(object sender, MouseEventArgs e)
 		{
-			bool flag = e.Button == MouseButtons.Right;
-			if (flag)
+			if (e.Button == MouseButtons.Right)
 			{
 				// The menu is shown through BeginInvoke, and the DoEvents call below pumps
 				// messages so the queued call runs. It opens 20 px right of and below the click
@@ -432,8 +401,7 @@ namespace ad5758_8ch
         private void pause_btn_Click(object sender, EventArgs e)
         {
             this.PauseGraph = !this.PauseGraph;
-            bool flag = this.PauseGraph;
-            if (flag)
+            if (this.PauseGraph)
             {
                 this.pauseBulb.Color = Color.Red;
                 this.pauseLabel.Text = "Paused";
@@ -456,7 +424,7 @@ namespace ad5758_8ch
             // Snaps the window back to the newest data using the last width. ZoomReset then clears
             // the zoom, so the next update uses the default width.
             this.zedGraphControl1.MasterPane.PaneList[0].XAxis.Scale.Max = Math.Round(this.currentTick + 1.0, 1);
-            this.zedGraphControl1.MasterPane.PaneList[0].XAxis.Scale.Min = Math.Round(this.currentTick - (double)this.Tick * this.Plotscale, 1);
+            this.zedGraphControl1.MasterPane.PaneList[0].XAxis.Scale.Min = Math.Round(this.currentTick - this.Tick * this.Plotscale, 1);
             this.ZoomReset();
         }
 
@@ -467,8 +435,7 @@ namespace ad5758_8ch
             this.graphUpdate.Stop();
             // Redraw resumes at once only if the graph is not paused and the scroll has ended.
             // Otherwise it stays stopped.
-            bool flag = !this.PauseGraph && !this.zedGraphControl1.IsScrolling;
-            if (flag)
+            if (!this.PauseGraph && !this.zedGraphControl1.IsScrolling)
             {
                 this.pauseBulb.Color = Color.LightGreen;
                 this.pauseLabel.Text = "Active";
@@ -498,8 +465,7 @@ namespace ad5758_8ch
         {
             // Sets DbFlag on every fifth tick and restarts the count.
             this.DbTime++;
-            bool flag = this.DbTime >= 5;
-            if (flag)
+            if (this.DbTime >= 5)
             {
                 this.DbTime = 0;
                 this.DbFlag = true;
