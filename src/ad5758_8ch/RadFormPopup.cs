@@ -15,12 +15,12 @@ namespace ad5758_8ch
 		/// The queue must be non-null. It is a ConcurrentQueue, so it can be filled from another
 		/// thread, while both timers tick on the UI thread.
 		/// </summary>
-		public RadFormPopup(ConcurrentQueue<ad5758channel> _q)
+		public RadFormPopup(ConcurrentQueue<ad5758channel> queue)
 		{
 			InitializeComponent();
 			timer1.Enabled = true;
 			graphUpdate.Enabled = true;
-			q = _q;
+			statusQueue = queue;
 			zedGraphConfig();
 		}
 
@@ -59,7 +59,7 @@ namespace ad5758_8ch
 		{
 			// At most one status is taken per call. On an empty queue nothing changes: the lamps,
 			// both masks and the temperature keep the last snapshot.
-			if (this.q.TryDequeue(out this.ad5758Status))
+			if (this.statusQueue.TryDequeue(out this.ad5758Status))
 			{
 				this.statusDigital = 0;
 				this.statusAnalog = 0;
@@ -233,9 +233,9 @@ namespace ad5758_8ch
 					this.statusAnalog |= (ushort)(32768 >> num);
 				}
 				num = 0;
-                // This is the only place tempTemperature changes. It stays 0.0 until the first
+                // This is the only place latestTemperature changes. It stays 0.0 until the first
                 // status arrives, and timer1_Tick treats that value as "no sample yet".
-                this.tempTemperature = this.calcTemp(this.ad5758Status.TempHexValue);
+                this.latestTemperature = this.calcTemp(this.ad5758Status.TempHexValue);
 			}
 		}
 
@@ -339,9 +339,9 @@ namespace ad5758_8ch
 			// Plotting is skipped before the first sample and while the scroll bar is being
 			// dragged. Readings skipped this way are dropped, and the time axis does not advance
 			// for them. The lamps still update.
-			if (this.tempTemperature != 0.0 && !this.zedGraphControl1.IsScrolling)
+			if (this.latestTemperature != 0.0 && !this.zedGraphControl1.IsScrolling)
 			{
-				this.updateData(this.currentTick, this.tempTemperature);
+				this.updateData(this.currentTick, this.latestTemperature);
 			}
 		}
 
@@ -1334,13 +1334,13 @@ namespace ad5758_8ch
 		/// </summary>
 		private double Plotscale = 0.5;
 
-		private double tempTemperature;
+		private double latestTemperature;
 
 		private double Tick = 1.0;
 
 		private double timeValue = 0.1;
 
-		private ConcurrentQueue<ad5758channel> q;
+		private ConcurrentQueue<ad5758channel> statusQueue;
 
 		private int formIndex;
 
