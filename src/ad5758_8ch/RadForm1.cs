@@ -1430,8 +1430,8 @@ namespace ad5758_8ch
             this.radDropDownList8.SelectedIndex = this.radDropDownList9.SelectedIndex;
             // Mode radios are copied on the UI thread, and DoEvents runs this block before the
             // values below are written. When channel 0 is off, its off state is copied. When
-            // channel 0 is in PPC (Dpc true), the PPC radio is set before setNumVal, whose handler
-            // writes CONFIG2 only once Dpc is true. Otherwise, the DPC radio is copied.
+            // channel 0 is in PPC (Ppc true), the PPC radio is set before setNumVal, whose handler
+            // writes CONFIG2 only once Ppc is true. Otherwise, the DPC radio is copied.
             this.BeginInvoke(new EventHandler(delegate
             {
 
@@ -1451,7 +1451,7 @@ namespace ad5758_8ch
                     System.Threading.Thread.Sleep(10);
                     ch7_off.CheckState = ch0_off.CheckState;
                 }
-                else if (channelMap[CHANNEL_INDEX.ChannelIndex_0].channel.Dpc)
+                else if (channelMap[CHANNEL_INDEX.ChannelIndex_0].channel.Ppc)
                 {
                     ch1_PPC.CheckState = ch0_PPC.CheckState;
                     setNumVal(CHANNEL_INDEX.ChannelIndex_1, numericUpDown1.Value);
@@ -1482,7 +1482,7 @@ namespace ad5758_8ch
 
                     System.Threading.Thread.Sleep(50);
                 }
-                else if (!channelMap[CHANNEL_INDEX.ChannelIndex_0].channel.Dpc)
+                else if (!channelMap[CHANNEL_INDEX.ChannelIndex_0].channel.Ppc)
                 {
                     ch1_DPC.CheckState = ch0_DPC.CheckState;
                     ch2_DPC.CheckState = ch0_DPC.CheckState;
@@ -2007,7 +2007,7 @@ namespace ad5758_8ch
         /// <summary>
         /// Handles the PPC radio of any channel. The channel number comes from the sender's Tag,
         /// which must hold a boxed int or the unboxing cast throws. Only the transition to checked
-        /// acts. This handler sets channel.Dpc to true, so Dpc == true means PPC mode and false
+        /// acts. This handler sets channel.Ppc to true, so Ppc == true means PPC mode and false
         /// means DPC mode everywhere in this form.
         /// </summary>
         void ch_PPC_CheckedStateChanged(object sender, EventArgs e)
@@ -2024,7 +2024,7 @@ namespace ad5758_8ch
                     }
                     // Acts only when the channel is off or currently in DPC mode. Pressing PPC
                     // while already in PPC changes nothing.
-                    if (channelMap[(CHANNEL_INDEX)channelIndex].channel.Dpc == false || channelMap[(CHANNEL_INDEX)channelIndex].channel.Enabled == false)
+                    if (channelMap[(CHANNEL_INDEX)channelIndex].channel.Ppc == false || channelMap[(CHANNEL_INDEX)channelIndex].channel.Enabled == false)
                     {
                         UInt16 ppcPos = 0;
                         double ppcVoltage = 0;
@@ -2051,7 +2051,7 @@ namespace ad5758_8ch
                         DropDownControl((CHANNEL_INDEX)channelIndex, false);
                         channelMap[(CHANNEL_INDEX)channelIndex].form.ClearFaults();
 
-                        if (!channelMap[(CHANNEL_INDEX)channelIndex].channel.Dpc)
+                        if (!channelMap[(CHANNEL_INDEX)channelIndex].channel.Ppc)
                         {
                             // Coming from DPC, the hex value is parked at 0 around the supply
                             // change and then restored. For channels 1–7, SetHexVal raises no
@@ -2065,14 +2065,14 @@ namespace ad5758_8ch
                             // With the fixed 23.7 V target, calcPPCVoltage gives step 24,
                             // ppcVoltage 23.3 and register value 0xF8.
                             calcPPCVoltage(desiredVoltage, out ppcVoltage, out ppcPos);
-                            channelMap[(CHANNEL_INDEX)channelIndex].channel.Dpc = true;
+                            channelMap[(CHANNEL_INDEX)channelIndex].channel.Ppc = true;
                             System.Threading.Thread.Sleep(10);
 
                             SetHexVal((CHANNEL_INDEX)channelIndex, valAtPress);
                         }
                         else //channel was not enabled so recalculate only
                         {
-                            channelMap[(CHANNEL_INDEX)channelIndex].channel.Dpc = true;
+                            channelMap[(CHANNEL_INDEX)channelIndex].channel.Ppc = true;
                             calcPPCVoltage(desiredVoltage, out ppcVoltage, out ppcPos);
                         }
                         NumControl((CHANNEL_INDEX)channelIndex, true);
@@ -2083,7 +2083,7 @@ namespace ad5758_8ch
                             // change when offline.
                             ad5758.WriteRegister((byte)channelIndex, (byte)DEVICE_REGISTER.CONFIG2, ppcPos);
                         }
-                        // setNumVal keeps numericUpDown_ValueChanged attached. Since Dpc is now
+                        // setNumVal keeps numericUpDown_ValueChanged attached. Since Ppc is now
                         // true, that handler recomputes 23.3 V, which maps back to step 24, so the
                         // same 0xF8 is written a second time.
                         setNumVal((CHANNEL_INDEX)channelIndex, (decimal)ppcVoltage);
@@ -2100,7 +2100,7 @@ namespace ad5758_8ch
         }
 
         /// <summary>
-        /// DPC radio handler. It sets Dpc to false, which means DPC mode. It acts when the channel
+        /// DPC radio handler. It sets Ppc to false, which means DPC mode. It acts when the channel
         /// is off or in PPC mode. The output label is refreshed on every check, even when nothing
         /// else changes.
         /// </summary>
@@ -2113,7 +2113,7 @@ namespace ad5758_8ch
                     {
                         System.Threading.Thread.Sleep(20);
                     }
-                    if (channelMap[(CHANNEL_INDEX)channelIndex].channel.Dpc ||
+                    if (channelMap[(CHANNEL_INDEX)channelIndex].channel.Ppc ||
                         (!channelMap[(CHANNEL_INDEX)channelIndex].channel.Enabled))
                     {
                         UInt16 ppcPos = 0; //RegDataHex;
@@ -2138,8 +2138,8 @@ namespace ad5758_8ch
                             channelMap[(CHANNEL_INDEX)channelIndex].form.ClearFaults();
                         }
 
-                        //disable Dpc
-                        channelMap[(CHANNEL_INDEX)channelIndex].channel.Dpc = false;
+                        //disable Ppc
+                        channelMap[(CHANNEL_INDEX)channelIndex].channel.Ppc = false;
                         // CONFIG2 gets a fixed value chosen by mode instead of a calculated supply
                         // step. The supply spinner is then disabled and only shows the measured
                         // supply through dpcUpdate.
@@ -2342,7 +2342,7 @@ namespace ad5758_8ch
         }
 
         /// <summary>
-        /// Typing a supply voltage changes anything only in PPC mode (Dpc true). The value is
+        /// Typing a supply voltage changes anything only in PPC mode (Ppc true). The value is
         /// snapped to a regulator step, written to CONFIG2 when connected, and the snapped value is
         /// shown. In DPC mode, dpcUpdate fills the spinner with this handler detached.
         /// </summary>
@@ -2355,7 +2355,7 @@ namespace ad5758_8ch
             double calcVoltage = 0;
             double desiredVoltage = val;
 
-            if (channelMap[(CHANNEL_INDEX)channelIndex].channel.Dpc == true)
+            if (channelMap[(CHANNEL_INDEX)channelIndex].channel.Ppc == true)
             {
                 calcPPCVoltage(desiredVoltage, out calcVoltage, out ppcPos);
 

@@ -39,7 +39,7 @@ namespace AD5758_CLASSES
             {
                 Number = (int)index,
                 Enabled = false,
-                Dpc = false,
+                Ppc = false,
                 Mode = 0,
                 OutValue = 0,
                 VdpcValue = 0,

@@ -23,7 +23,7 @@ namespace AD5758_CLASSES
         public int Number { get; set; }
         public int Mode { get; set; }
         public bool Enabled { get; set; }
-        public bool Dpc { get; set; }
+        public bool Ppc { get; set; }
         public int VdpcValue { get; set; }
         public int TempHexValue { get; set; }
         /// <summary>
