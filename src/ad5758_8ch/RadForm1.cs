@@ -264,7 +264,7 @@ namespace ad5758_8ch
 
             tempUpdate();
 
-            InitcomboBoxLoadAd5758CfgCh0();
+            InitSetupLists();
 
             NumControl(CHANNEL_INDEX.ChannelIndex_EVERYTHING, false);
 
@@ -344,7 +344,7 @@ namespace ad5758_8ch
         /// enableChannel relies on that order to find the file for a selected index, and the index
         /// also becomes the channel mode. Directory.GetFiles throws if the folder is missing.
         /// </summary>
-        void InitcomboBoxLoadAd5758CfgCh0()
+        void InitSetupLists()
         {
 
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @".\Resources\QuickSetup\");
@@ -642,14 +642,14 @@ namespace ad5758_8ch
         /// </summary>
         void enableChannel(byte channel)
         {
-            int channelIndex = 0;
+            int setupIndex = 0;
             byte devAddr = channel;
 
             try
             {
-                // channelIndex is the drop-down position, not the channel number. A SelectedIndex
+                // setupIndex is the drop-down position, not the channel number. A SelectedIndex
                 // of −1 becomes 255 in the byte cast.
-                channelIndex = getChannelIndex(channel);
+                setupIndex = getSetupIndex(channel);
                 string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @".\Resources\QuickSetup\");
 
 
@@ -661,13 +661,13 @@ namespace ad5758_8ch
                 List<string> files = Directory.GetFiles(folder, "*.xml").OrderBy(itemFile => itemFile, StringComparer.Ordinal)
                             .Select(itemFile => Path.GetFileName(itemFile)).Cast<string>().ToList();
                 // folder ends in a backslash, so plain concatenation forms the file path.
-                ad5758.ApplyConfig(folder + files[channelIndex], getChannelDacValue(devAddr), devAddr);
+                ad5758.ApplyConfig(folder + files[setupIndex], getChannelDacValue(devAddr), devAddr);
 
                 byte CRC_ALARM_ACTION = 0;
                 int CRC_EN = 0;
                 CRC_ALARM_ACTION = 0;
                 ad5758.SetLoopConfig(loopPeriod, (byte)CRC_EN, CRC_ALARM_ACTION);
-                updateDefaultChIndex(channel);
+                updateDefaultSetupIndex(channel);
 
                 ad5758.StartLoop(true, devAddr);
                 System.Threading.Thread.Sleep(200);
@@ -723,7 +723,7 @@ namespace ad5758_8ch
         /// <summary>
         /// Saves the drop-down choice of all eight channels, not only the one being enabled.
         /// </summary>
-        private void updateDefaultChIndex(byte channel)
+        private void updateDefaultSetupIndex(byte channel)
         {
 
             Settings.Default.CfgFileCh0 = radDropDownList9.SelectedIndex;
@@ -756,10 +756,10 @@ namespace ad5758_8ch
 
         /// <summary>
         /// Drop-down per channel: channel 0 uses radDropDownList9, channels 1–3 use lists 1–3, and
-        /// channels 4–7 use lists 5–8. The same pairing holds in updateDefaultChIndex and
+        /// channels 4–7 use lists 5–8. The same pairing holds in updateDefaultSetupIndex and
         /// DropDownControl.
         /// </summary>
-        byte getChannelIndex(byte channel)
+        byte getSetupIndex(byte channel)
         {
             byte index = 0;
             switch (channel)
