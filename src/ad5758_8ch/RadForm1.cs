@@ -808,19 +808,19 @@ namespace ad5758_8ch
             int offSet = 8;
             if (data != null)
             {
-                int numberOfDataBits = 11;
+                int recordSize = 11;
                 Index += offSet;
-                int numOfChannels = data[Index] * numberOfDataBits;
+                int recordsLength = data[Index] * recordSize;
 
                 // With base b = 9 + Cs, a record is laid out as: b channel index, b+1 summary
                 // flags, b+2..b+3 temperature, b+4..b+5 supply reading, b+6..b+7 and b+8..b+9
                 // fault words. b+10 is not read. Cs steps by 11, so for N = 2 it takes 0 and 11.
-                for (int Cs = 0; Cs < numOfChannels; Cs += numberOfDataBits)
+                for (int Cs = 0; Cs < recordsLength; Cs += recordSize)
                 {
                     // The channel byte is used directly as a dictionary key, so a value outside
                     // 0..7 throws KeyNotFoundException from channelMap.
                     CHANNEL_INDEX currChan = (CHANNEL_INDEX)(data[Index + Cs + 1]);
-                    int numOfFaults = data[Index + Cs + 1 + 1];
+                    int faultSummary = data[Index + Cs + 1 + 1];
                     // Temperature and supply readings are little-endian, low byte first. For
                     // example, bytes 0x00 0x08 give 0x0800 = 2048.
                     channelMap[currChan].channel.TempHexValue = (data[Index + Cs + 3 + 1] << 8) |
@@ -830,13 +830,13 @@ namespace ad5758_8ch
                     // FaultBit summarizes only the low three bits of the summary byte. Bits above
                     // 2 and the detailed fault words below do not affect it, and the LEDs follow
                     // FaultBit alone.
-                    if ((numOfFaults & 0x07) > 0)
+                    if ((faultSummary & 0x07) > 0)
                         channelMap[currChan].channel.Faults.FaultBit = true;
                     else
                         channelMap[currChan].channel.Faults.FaultBit = false;
-                    channelMap[currChan].channel.Faults.WDT = ((numOfFaults & 0x01) == 0x01);
-                    channelMap[currChan].channel.Faults.ANALOG = (((numOfFaults >> 1) & 0x01) == 0x01);
-                    channelMap[currChan].channel.Faults.DDIGITAL = (((numOfFaults >> 2) & 0x01) == 0x01);
+                    channelMap[currChan].channel.Faults.WDT = ((faultSummary & 0x01) == 0x01);
+                    channelMap[currChan].channel.Faults.ANALOG = (((faultSummary >> 1) & 0x01) == 0x01);
+                    channelMap[currChan].channel.Faults.DDIGITAL = (((faultSummary >> 2) & 0x01) == 0x01);
 
                     // Both fault words are big-endian, unlike the readings above. Cnt++ advances
                     // one bit per line, so line order is bit order: REGOUT_ERR is bit 0 and
