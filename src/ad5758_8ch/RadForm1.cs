@@ -351,7 +351,7 @@ namespace ad5758_8ch
 
 
             var list = Directory.GetFiles(folder,"*.xml").OrderBy(itemFile => itemFile, StringComparer.Ordinal)
-                        .Select(itemFile => Path.GetFileNameWithoutExtension(itemFile)).Cast<string>().ToList();
+                        .Select(itemFile => Path.GetFileNameWithoutExtension(itemFile)).ToList();
             foreach (var item in list)
             {
                 this.radDropDownList9.Items.Add(item);
@@ -659,7 +659,7 @@ namespace ad5758_8ch
                 // ArgumentOutOfRangeException, which the catch below shows as a message, as it does
                 // the client's refusals.
                 List<string> files = Directory.GetFiles(folder, "*.xml").OrderBy(itemFile => itemFile, StringComparer.Ordinal)
-                            .Select(itemFile => Path.GetFileName(itemFile)).Cast<string>().ToList();
+                            .Select(itemFile => Path.GetFileName(itemFile)).ToList();
                 // folder ends in a backslash, so plain concatenation forms the file path.
                 ad5758.ApplyConfig(folder + files[setupIndex], getChannelDacValue(devAddr), devAddr);
 
@@ -845,7 +845,7 @@ namespace ad5758_8ch
                     UInt16
                         faults =
                             (UInt16)
-                            (((UInt16)(data[Index + Cs + 6 + 1] << 8)) | (UInt16)data[Index + Cs + 7 + 1]);
+                            ((data[Index + Cs + 6 + 1] << 8) | data[Index + Cs + 7 + 1]);
                     channelMap[currChan].channel.Faults.REGOUT_ERR = (((faults >> (Cnt++)) & 0x01) == 0x01);
                     channelMap[currChan].channel.Faults.INT_AVCC_ERR = (((faults >> (Cnt++)) & 0x01) == 0x01);
                     channelMap[currChan].channel.Faults.REFIN_ERR = (((faults >> (Cnt++)) & 0x01) == 0x01);
@@ -868,7 +868,7 @@ namespace ad5758_8ch
                     Cnt = 0;
                     faults =
                         (UInt16)
-                        (((UInt16)(data[Index + Cs + 8 + 1] << 8)) | (UInt16)data[Index + Cs + 9 + 1]);
+                        ((data[Index + Cs + 8 + 1] << 8) | data[Index + Cs + 9 + 1]);
                     channelMap[currChan].channel.Faults.SPI_CRC_ERR = (((faults >> (Cnt++)) & 0x01) == 0x01);
                     channelMap[currChan].channel.Faults.SLIPBIT_ERR = (((faults >> (Cnt++)) & 0x01) == 0x01);
                     channelMap[currChan].channel.Faults.SCLK_COUNT_ERR = (((faults >> (Cnt++)) & 0x01) == 0x01);
@@ -1039,8 +1039,7 @@ namespace ad5758_8ch
         /// </summary>
         double calcDpc(int adcVal)
         {
-            double dpc = (((double)adcVal) / 4096) * 2.5 * 15;
-            return (dpc);
+            return (((double)adcVal) / 4096) * 2.5 * 15;
         }
 
         /// <summary>
@@ -1308,8 +1307,7 @@ namespace ad5758_8ch
         /// </summary>
         double calcTemp(int value)
         {
-            double temp = ((value * 2.5) / 4096) * (-153.5) + 307;
-            return (temp);
+            return ((value * 2.5) / 4096) * (-153.5) + 307;
         }
 
         /// <summary>
@@ -1342,7 +1340,7 @@ namespace ad5758_8ch
             // Bits 0–4 carry the step, which stays within 0..27 here, so the mask drops nothing.
             // Bits 5–7 are always set: step 24 becomes 0x18 | 0xE0 = 0xF8.
             regData = (UInt16)(regData & 0x1F);
-            regData = (UInt16)(regData | (UInt16)(0x07 << 5));
+            regData = (UInt16)(regData | (0x07 << 5));
         }
 
         /// <summary>
@@ -1407,8 +1405,6 @@ namespace ad5758_8ch
         public void ClearFaultRequest(ushort[] faultdata)
         {
             ushort devAddr = faultdata[0];
-            ushort faultRegByte0 = faultdata[1];
-            ushort faultRegBytes1_2 = faultdata[2];
             ad5758.ClearFaults((byte)devAddr);
         }
 
@@ -2279,7 +2275,7 @@ namespace ad5758_8ch
             }
             // Clamping matters only at the top: 20 mA and +10 V both compute 65536, which becomes
             // 65535.
-            if (val > (int)(ushort.MaxValue))
+            if (val > ushort.MaxValue)
             {
                 val = ushort.MaxValue;
             }
