@@ -836,7 +836,7 @@ namespace ad5758_8ch
                         channelMap[currChan].channel.Faults.FaultBit = false;
                     channelMap[currChan].channel.Faults.WDT = ((faultSummary & 0x01) == 0x01);
                     channelMap[currChan].channel.Faults.ANALOG = (((faultSummary >> 1) & 0x01) == 0x01);
-                    channelMap[currChan].channel.Faults.DDIGITAL = (((faultSummary >> 2) & 0x01) == 0x01);
+                    channelMap[currChan].channel.Faults.DIGITAL = (((faultSummary >> 2) & 0x01) == 0x01);
 
                     // Both fault words are big-endian, unlike the readings above. Cnt++ advances
                     // one bit per line, so line order is bit order: REGOUT_ERR is bit 0 and

@@ -71,7 +71,7 @@ namespace AD5758_CLASSES
         public bool INT_AVCC_ERR { get; set; }
         public bool REGOUT_ERR { get; set; }
         public bool WDT { get; set; }
-        public bool DDIGITAL { get; set; }
+        public bool DIGITAL { get; set; }
         public bool ANALOG { get; set; }
         public bool  FaultBit { get; set; }
 }
