@@ -392,11 +392,11 @@ namespace ad5758_8ch
             using (ManagementObjectSearcher query = new ManagementObjectSearcher("root\\CIMV2",
                             "SELECT * FROM Win32_PnPEntity WHERE ClassGuid=\"{4d36e978-e325-11ce-bfc1-08002be10318}\""))
             using (ManagementObjectCollection results = query.Get())
-            using (ManagementObjectCollection.ManagementObjectEnumerator searcher = results.GetEnumerator())
+            using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = results.GetEnumerator())
             {
-                while (searcher.MoveNext())
+                while (enumerator.MoveNext())
                 {
-                    ManagementObject queryObj = (ManagementObject)searcher.Current;
+                    ManagementObject queryObj = (ManagementObject)enumerator.Current;
                     string deviceId = queryObj["DeviceID"].ToString();
                     string pnpDeviceId = queryObj["PNPDeviceID"].ToString();
                     string caption = queryObj["Caption"].ToString();
@@ -411,8 +411,7 @@ namespace ad5758_8ch
                         {
                             // get the name of the port
                             string temp = caption.Substring(caption.LastIndexOf("(") + 1, caption.Length - caption.LastIndexOf("(") - 1);
-                            SerialPort port = new SerialPort(temp.Remove(temp.LastIndexOf(")")));
-                            return port;
+                            return new SerialPort(temp.Remove(temp.LastIndexOf(")")));
                         }
                     }
                 }
